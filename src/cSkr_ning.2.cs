@@ -76,7 +76,7 @@ namespace ClassLibrary
             string strSQL = "";
             
             strSQL = "SELECT id FROM `skráningar` s where auðkenni like @audkenni and upplýsingastig = 'Örk' order by auðkenni";
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset("server=203.0.113.11;user id=root;Password=<password>;persist security info=True;database=geymsluskrá;allow user variables=True;character set=utf8", strSQL, new MySqlParameter("@audkenni", strAuðkenni + "%")).Tables[0].Copy();
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(Properties.Settings.Default.connStrInnri, strSQL, new MySqlParameter("@audkenni", strAuðkenni + "%")).Tables[0].Copy();
             return dtLokaútkoma;
         }
         
