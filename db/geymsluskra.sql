@@ -11,7 +11,7 @@ CREATE TABLE skráningar (
   ritskoðun INT NOT NULL DEFAULT 0,
   auðkenni VARCHAR(100) NOT NULL DEFAULT '',
   heiti VARCHAR(255) NOT NULL DEFAULT '',
-  tímabil VARCHAR(50) NOT NULL DEFAULT '',
+  tímabil VARCHAR(50) NULL DEFAULT '',
   upplýsingastig VARCHAR(30) NOT NULL DEFAULT '',
   magn_lýsing VARCHAR(255) NOT NULL DEFAULT '',
   heiti_skjalamyndara VARCHAR(255) NOT NULL DEFAULT '',

@@ -222,7 +222,7 @@ namespace ClassLibrary
             string strErStada = "Villanr: #" + iIDVilla.ToString() + " óleyst";
             string strNyStada = "Villanr: #" + iIDVilla.ToString() + " leyst";
             string strNyAth = string.Empty;
-            string strAth = sækjaEinindiInnra(strAuðkenni, "", strNotandi);
+            string strAth = sækjaEinindiInnra(strAuðkenni, "athugasemdir_skjalavarðar", strNotandi);
             if (strStada == "Afgreitt")
                 strNyAth = strAth.Replace(strErStada, strNyStada);
             else

@@ -1,5 +1,7 @@
 using System;
+using System.Data;
 using System.IO;
+using System.Linq;
 using MySql.Data.MySqlClient;
 using Xunit;
 
@@ -38,6 +40,14 @@ namespace ClassLibrary.Tests
         protected static string Gildi(string strSQL, bool bVefur = false)
         {
             return Convert.ToString(MySqlHelper.ExecuteScalar(bVefur ? Properties.Settings.Default.connStrVef : cTenging.sækjaTengiStreng(), strSQL));
+        }
+
+        /// <summary>
+        /// gildi eins dálks í öllum línum töflu, aðskilin með kommu
+        /// </summary>
+        protected static string Dálkur(DataTable dt, string strDálkur = "id")
+        {
+            return string.Join(",", dt.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[strDálkur])));
         }
 
         protected static void Keyra(string strSQL, bool bVefur = false)
