@@ -321,7 +321,7 @@ namespace ClassLibrary
             if (rett != string.Empty)
             { // Uppfæra stillingar
                 cSQL.CommandText = string.Format("UPDATE `vorslustillingar` SET  fjoldi_pantana = {1}, uppstig = @uppstig, tolvupostur = @tolvupostur, server = @server, user= @user, pass =@pass, uppstig=@uppstig, myndServer = @myndServer, fylgiskjol = @fylgiskjol  where vorslustofnun = {0}",
-                    m_iID, iFjoldi);
+                    id, iFjoldi);
                 cSQL.ExecuteNonQuery();
             }
             else
