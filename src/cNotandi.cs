@@ -14,7 +14,6 @@ namespace ClassLibrary
         /// </summary>
         public static cNotandi VirkurNotandi = null;
 
-        public string Notandanafn = "";     // notandanafn
         public string Nafn = "";            // fullt nafn
         public int VörslustofnunID = 0;     // id vörslustofnunar notandans
 
@@ -27,7 +26,6 @@ namespace ClassLibrary
             DataRow oRow = MySqlHelper.ExecuteDataRow(cTenging.sækjaTengiStrengYtri(), "SELECT * FROM `notendur` WHERE notendanafn=@notandi", new MySqlParameter("@notandi", strNotandanafn));
             if (oRow != null)
             {
-                Notandanafn = Convert.ToString(oRow["notendanafn"]);
                 Nafn = Convert.ToString(oRow["nafn"]);
                 VörslustofnunID = Convert.ToInt32(oRow["vörslustofnun"]);
             }

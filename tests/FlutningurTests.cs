@@ -10,9 +10,12 @@ namespace ClassLibrary.Tests
         [Fact]
         public void BreytaUmVörslustofnunEndurformarAuðkenniOgStofnunTrésins()
         {
+            Keyra("insert into skráningar (id, vörslustofnun, auðkenni, upplýsingastig) values (11, 1, 'IS-HAH-ABC-2014-1', 'Afhending'), (12, 1, 'IS-HAH-ABC-2015-12', 'Afhending')");
+
             cSkráning.breytaUmVörslustofnun(1, 2);
 
-            Assert.Equal("0", Gildi("select count(*) from skráningar where auðkenni like 'IS-HAH-%' or vörslustofnun <> 2"));
+            Assert.Equal("0", Gildi("select count(*) from skráningar where id <= 10 and (auðkenni like 'IS-HAH-%' or vörslustofnun <> 2)"));
+            Assert.Equal("IS-HAH-ABC-2014-1|1,IS-HAH-ABC-2015-12|1", Gildi("select group_concat(concat_ws('|', auðkenni, vörslustofnun) order by id) from skráningar where id > 10"));
             Assert.Equal("IS-HSK-ABC-2014-12-A-B-0001-01-001", cSkráning.sækjaEinindi(6, "auðkenni"));
             Assert.Equal("10", Gildi("select count(*) from skráningar where auðkenni like 'IS-HSK-ABC-2014-12%'"));
         }
@@ -27,19 +30,6 @@ namespace ClassLibrary.Tests
             Assert.Equal("Kaupfélag Húnvetninga", cSkráning.sækjaEinindi(1, "heiti"));
             Assert.Equal("Fundargerðir", cSkráning.sækjaEinindi(3, "heiti"));
             Assert.Equal("IS-HAH-XYZ-2014-12|2|1|Jón Jónsson", Gildi("select group_concat(concat_ws('|', afhending, skjalamyndari, vörslustofnun, hver_skráði)) from afhendingar_skjalamyndara"));
-        }
-
-        [Fact]
-        public void AuðkenniBreytastAðeinsUndirSkráningunni()
-        {
-            Keyra("insert into skráningar (id, auðkenni, upplýsingastig) values (11, 'IS-HAH-ABC-2014-1', 'Afhending'), (12, 'IS-HAH-ABC-2015-12', 'Afhending')");
-
-            cSkráning.AuðkenniBreytaÖllumÍDb(Afhending, "HAH", "HSK");
-            cSkráning.AuðkenniBreytaÖllumÍDbYtri("IS-HSK-ABC-2014-12", "ABC", "XYZ");
-
-            Assert.Equal("IS-HSK-XYZ-2014-12-A-B-0001-01-001", cSkráning.sækjaEinindi(6, "auðkenni"));
-            Assert.Equal("10", Gildi("select count(*) from skráningar where auðkenni like 'IS-HSK-XYZ-2014-12%'"));
-            Assert.Equal("IS-HAH-ABC-2014-1,IS-HAH-ABC-2015-12", Gildi("select group_concat(auðkenni order by id) from skráningar where id > 10"));
         }
     }
 }
