@@ -291,13 +291,13 @@ namespace ClassLibrary.Tests
             cSkráning.skráAthugasemdInnraAfhendingar(1, "Vantar kassa. Villanr: # ", Grunnur, "Afhending", "2014/12", "Jón Jónsson", "Afhending", "Vantar kassa", true);
             Assert.Equal("Kassinn er blautur. Villanr: #1 óleyst", cSkráning.sækjaEinindi(4, "athugasemdir_skjalavarðar"));
             Assert.Equal("Vantar kassa. Villanr: #2 óleyst", cAfhendingaskra.sækjaEinindi(1, "athugasemdir"));
-            Assert.Equal("Geymsluskra|0|1,Afhendingaskrá|1|0", Dálkur(MySql.Data.MySqlClient.MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), "select concat_ws('|', skra, tynt, QR) as x from athugasemdir_skjalavarða order by id").Tables[0], "x"));
+            Assert.Equal("Geymsluskra|0|1,Afhendingaskrá|1|0", Gildi("select group_concat(concat_ws('|', skra, tynt, QR) order by id) from athugasemdir_skjalavarða"));
 
             cSkráning.merkjaOafgreittAfgreittAthugasemdInnraSkráningar(Kassi1, 1, "Afgreitt", Grunnur);
             cSkráning.merkjaOafgreittAfgreittAthugasemdInnraAfhendingar(1, 2, "Afgreitt", Grunnur);
             Assert.Equal("Kassinn er blautur. Villanr: #1 leyst", cSkráning.sækjaEinindi(4, "athugasemdir_skjalavarðar"));
             Assert.Equal("Vantar kassa. Villanr: #2 leyst", cAfhendingaskra.sækjaEinindi(1, "athugasemdir"));
-            Assert.Equal("Afgreitt,Afgreitt", Dálkur(MySql.Data.MySqlClient.MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), "select afgreitt from athugasemdir_skjalavarða").Tables[0], "afgreitt"));
+            Assert.Equal("Afgreitt,Afgreitt", Gildi("select group_concat(afgreitt order by id) from athugasemdir_skjalavarða"));
 
             cSkráning.merkjaOafgreittAfgreittAthugasemdInnraSkráningar(Kassi1, 1, "Óafgreitt", Grunnur);
             cSkráning.merkjaOafgreittAfgreittAthugasemdInnraAfhendingar(1, 2, "Óafgreitt", Grunnur);
