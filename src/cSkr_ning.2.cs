@@ -173,7 +173,7 @@ namespace ClassLibrary
         public static DataTable sækjaKassaYfirSkjalUndirAfhendingu(string strAuðkenniAfhendingar)
         {
             string strSQL = "";
-            strSQL = "SELECT s.id, t0.tilheyrir_skráningu as skjalID, t1.heiti as yfirskjalaflokkur, t0.heiti as skjalaflokkur, s.heiti as kassi,  s.magn_lýsing as hillumetrar,  ss.heiti as staðsetning ,s.auðkenni FROM `skráningar` s left join Skráningar t0 on t0.id=s.tilheyrir_skráningu left join Skráningar t1 on t1.id = t0.tilheyrir_skráningu left join skráningar_staðsetningar ss on ss.skráning = s.id where s.auðkenni like @audkenni and s.upplýsingastig = 'Kassi' order by yfirskjalaflokkur, skjalaflokkur, kassi;";
+            strSQL = "SELECT s.id, t0.tilheyrir_skráningu as skjalID, t1.heiti as yfirskjalaflokkur, t0.heiti as skjalaflokkur, s.heiti as kassi,  s.magn_lýsing as hillumetrar,  ss.heiti as staðsetning ,s.auðkenni FROM `skráningar` s left join Skráningar t0 on t0.id=s.tilheyrir_skráningu left join Skráningar t1 on t1.id = t0.tilheyrir_skráningu left join skráningar_staðsetningar ss on ss.skráning = s.id and ss.virk = 1 where s.auðkenni like @audkenni and s.upplýsingastig = 'Kassi' order by yfirskjalaflokkur, skjalaflokkur, kassi;";
             DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenniAfhendingar + "%")).Tables[0].Copy();
             return dtLokaútkoma;
         }

@@ -45,17 +45,19 @@ namespace ClassLibrary
             DataTable dt = new DataTable();
             dt = ds.Tables[0];
             string strLast = string.Empty;
+            string strLastAr = string.Empty;
 
 
 
             foreach (DataRow dr in dt.Rows)
             {
 
-                if (strLast != dr["Upplýsingastig"].ToString())
+                if (strLast != dr["Upplýsingastig"].ToString() || strLastAr != dr["ar"].ToString())
                 {
                     DataRow drn = dtUpplýsingar.NewRow();
 
                     strLast = dr["Upplýsingastig"].ToString();
+                    strLastAr = dr["ar"].ToString();
                     string x = dr["ar"].ToString();
 
                     string strSkilyrði1 = string.Format("Upplýsingastig = '{0}' AND ar ='{1}'", strLast, x);
@@ -284,17 +286,19 @@ namespace ClassLibrary
             DataTable dt = new DataTable();
             dt = ds.Tables[0];
             string strLast = "jamm og jæja";
+            string strLastAr = string.Empty;
 
 
 
             foreach (DataRow dr in dt.Rows)
             {
 
-                if (strLast != dr["aðgengi"].ToString())
+                if (strLast != dr["aðgengi"].ToString() || strLastAr != dr["ar"].ToString())
                 {
                     DataRow drn = dtUpplýsingar.NewRow();
 
                     strLast = dr["aðgengi"].ToString();
+                    strLastAr = dr["ar"].ToString();
                     string x = dr["ar"].ToString();
 
                     string strSkilyrði = string.Format("aðgengi = '{0}' AND ar ='{1}'", strLast, x);

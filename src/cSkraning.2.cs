@@ -66,13 +66,14 @@ namespace ClassLibrary
             //fór hér í loop og fylli upp úr gagnatöflu þar til model kemur aftur að sama röðunarsviði eða hefur tekist að fylla inn í "dummy" línu
             foreach (DataRow drw in dta.Rows)
             {
-                if (strUpplMynd != drw["Upplýsingastig"].ToString())
+                if (strUpplMynd != drw["Upplýsingastig"].ToString() || strArid != drw["ar"].ToString())
                 {
                     //tilbúin ný lína, tilbúin til innlestrar gagna
                     DataRow drn = dtb.NewRow();
 
                     //Upplýsingamyndagildið
                     strUpplMynd = drw["Upplýsingastig"].ToString();
+                    strArid = drw["ar"].ToString();
 
                     //Upplýsingamyndagildið sem kallað er eftir, gagnatafla
                     strSkilgildi = drw["aðgengi"].ToString();
@@ -301,13 +302,14 @@ namespace ClassLibrary
             //fór hér í loop og fylli upp úr gagnatöflu þar til model kemur aftur að sama röðunarsviði eða hefur tekist að fylla inn í "dummy" línu
             foreach (DataRow drw in dta.Rows)
             {
-                if (strUpplMynd != drw["Upplýsingastig"].ToString())
+                if (strUpplMynd != drw["Upplýsingastig"].ToString() || strArid != drw["ar"].ToString())
                 {
                     //tilbúin ný lína, tilbúin til innlestrar gagna
                     DataRow drn = dtb.NewRow();
 
                     //Upplýsingamyndagildið
                     strUpplMynd = drw["Upplýsingastig"].ToString();
+                    strArid = drw["ar"].ToString();
 
                     //Upplýsingamyndagildið sem kallað er eftir, gagnatafla
                     strSkilgildi = drw["aðgengi"].ToString();

@@ -199,7 +199,10 @@ namespace ClassLibrary.Tests
             Assert.Equal("B7,", Dálkur(dtJalvomex, "bretti"));
             Assert.Equal("Hreppsnefnd Ásahrepps 2014/12", dtJalvomex.Rows[0]["safn"]);
             Assert.Equal("4", Dálkur(cSkráning.sækjaKassaUndirAfhendinguEldraEn50(Afhending)));
-            DataRow oKassi = cSkráning.sækjaKassaYfirSkjalUndirAfhendingu(Afhending).Rows[0];
+            DataTable dtKassarYfir = cSkráning.sækjaKassaYfirSkjalUndirAfhendingu(Afhending);
+            Assert.Equal("4,8", Dálkur(dtKassarYfir));
+            Assert.Equal("Salur 1, hilla 3", dtKassarYfir.Rows[0]["staðsetning"]);
+            DataRow oKassi = dtKassarYfir.Rows[0];
             Assert.Equal("Stjórnun|Fundargerðir|Kassi 1|0,1 hm", string.Join("|", oKassi["yfirskjalaflokkur"], oKassi["skjalaflokkur"], oKassi["kassi"], oKassi["hillumetrar"]));
             DataTable dtAllt = cSkráning.sækjaAlltUndirAfhendingu(Afhending);
             Assert.Equal(7, dtAllt.Rows.Count);
@@ -328,18 +331,21 @@ namespace ClassLibrary.Tests
             }
             Assert.Empty(cSkráning.sækjaFjoldiAr("2013").Rows);
 
-            foreach (DataTable dt in new[] { cSkráning.sækjaFjoldiAdgangurAr("2014", "2014", true, true, true, true, true, true), cSkráning.sækjaFjoldiAdgangurStadaAr2("2014", "2014", true, true, true, true, true, true), cSkráning.sækjaFjoldiAdgangurStadaAr2("2014", true, true, true, true, true, true) })
+            Assert.Equal("2014", Dálkur(cSkráning.saekjaArtalSkráð(Grunnur, "Vinnuskýrsla"), "ar"));
+            // tóm afhending 2019: fyrsta lína ársins 2014 er sama stig og síðasta lína 2019
+            Keyra("insert into skráningar (id, vörslustofnun, skjalamyndari, auðkenni, heiti, upplýsingastig, dags_skráð) values (50, 2, 2, 'IS-HSK-XYZ-2019-01', 'Kaupfélag', 'Afhending', '2019-03-01')");
+            foreach (DataTable dt in new[] { cSkráning.sækjaFjoldiAdgangurAr("2014", "2020", true, true, true, true, true, true), cSkráning.sækjaFjoldiAdgangurStadaAr2("2014", "2020", true, true, true, true, true, true), cSkráning.sækjaFjoldiAdgangurStadaAr2("2019,2014", true, true, true, true, true, true) })
             {
                 DataRow oSkjal = dt.Select("Upplýsingastig = 'Skjal'")[0];
                 Assert.Equal("2014|1|1|2", string.Join("|", oSkjal["ar"], oSkjal["ekkert"], oSkjal["lög"], oSkjal["fjoldi"]));
-                Assert.Equal(6, dt.Rows.Count);
+                Assert.Equal("2019,2014,2014,2014,2014,2014,2014", Dálkur(dt, "ar"));
             }
             Assert.Equal("Kassi", Dálkur(cSkráning.sækjaFjoldiAdgangurAr("2014", "2014", false, false, false, true, false, false), "Upplýsingastig"));
 
-            DataTable dtAðgengi = cSkráning.sækjaFjoldiAdgangurStadaAr("2014", "2014");
-            Assert.Equal("9|1", dtAðgengi.Select("skilyrði_aðgengi = ''")[0]["fjoldi"] + "|" + dtAðgengi.Select("skilyrði_aðgengi = 'Vegna laga'")[0]["Skjal"]);
+            DataTable dtAðgengi = cSkráning.sækjaFjoldiAdgangurStadaAr("2014", "2020");
+            Assert.Equal("2019,2014,2014", Dálkur(dtAðgengi, "ar"));
+            Assert.Equal("9|1", dtAðgengi.Select("skilyrði_aðgengi = '' and ar = '2014'")[0]["fjoldi"] + "|" + dtAðgengi.Select("skilyrði_aðgengi = 'Vegna laga'")[0]["Skjal"]);
 
-            Assert.Equal("2014", Dálkur(cSkráning.saekjaArtalSkráð(Grunnur, "Vinnuskýrsla"), "ar"));
             Keyra("insert into afhendingaskrá (afhendingaar) values (2015)");
             Assert.Equal("2015,2014", Dálkur(cSkráning.saekjaArtalSkráð(Grunnur, "Afhendingaskrá"), "ar"));
         }
