@@ -201,9 +201,8 @@ namespace ClassLibrary.Tests
             Assert.Equal("4", Dálkur(cSkráning.sækjaKassaUndirAfhendinguEldraEn50(Afhending)));
             DataTable dtKassarYfir = cSkráning.sækjaKassaYfirSkjalUndirAfhendingu(Afhending);
             Assert.Equal("4,8", Dálkur(dtKassarYfir));
-            Assert.Equal("Salur 1, hilla 3", dtKassarYfir.Rows[0]["staðsetning"]);
             DataRow oKassi = dtKassarYfir.Rows[0];
-            Assert.Equal("Stjórnun|Fundargerðir|Kassi 1|0,1 hm", string.Join("|", oKassi["yfirskjalaflokkur"], oKassi["skjalaflokkur"], oKassi["kassi"], oKassi["hillumetrar"]));
+            Assert.Equal("Stjórnun|Fundargerðir|Kassi 1|0,1 hm|Salur 1, hilla 3", string.Join("|", oKassi["yfirskjalaflokkur"], oKassi["skjalaflokkur"], oKassi["kassi"], oKassi["hillumetrar"], oKassi["staðsetning"]));
             DataTable dtAllt = cSkráning.sækjaAlltUndirAfhendingu(Afhending);
             Assert.Equal(7, dtAllt.Rows.Count);
             Assert.Equal("Salur 1, hilla 3", dtAllt.Select("id = 4")[0]["staðsetning"]);
