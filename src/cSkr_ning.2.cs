@@ -523,7 +523,7 @@ namespace ClassLibrary
             cVörslustofnun objGamalVörslustofnun = new cVörslustofnun(skrSkráning.Vörslustofnun);
 
                 //uppfæra skráninguna
-                MySqlHelper.ExecuteNonQuery(cTenging.sækjaTengiStreng(), String.Format("update `skráningar` set `vörslustofnun`={0} where `auðkenni` regexp @audkenni", objÚtVörslustofnun.ID), new MySqlParameter("@audkenni", skrSkráning.Auðkenni ?? ""));
+                MySqlHelper.ExecuteNonQuery(cTenging.sækjaTengiStreng(), String.Format("update `skráningar` set `vörslustofnun`={0} where `auðkenni` regexp CONCAT('^', @audkenni, '(-|$)')", objÚtVörslustofnun.ID), new MySqlParameter("@audkenni", skrSkráning.Auðkenni ?? ""));
 
                 //endurforma öll auðkenni niðri í kerfi
                 AuðkenniBreytaÖllumÍDb(skrSkráning.Auðkenni, objGamalVörslustofnun.Auðkenni , objÚtVörslustofnun.Auðkenni);
@@ -553,16 +553,16 @@ namespace ClassLibrary
             string strNýttAuðkenniAfhendingar = strÚrklipptAuðkenni[0] + "-" + strÚrklipptAuðkenni[1] + "-" + objÚtSkjalamyndari.Auðkenni + "-" + strÚrklipptAuðkenni[3] + "-" + strÚrklipptAuðkenni[4] ;      //Búa til nýtt Afhendingu-auðkenni þar sem skipt hefur verið um fyrri stafi
 
             //uppfæra skráninguna og niður á öll börn hennar bara beilnis
-            MySqlHelper.ExecuteNonQuery(cTenging.sækjaTengiStreng(), String.Format("update `skráningar` set skjalamyndari={0} where `auðkenni` regexp @audkenni", objÚtSkjalamyndari.ID), new MySqlParameter("@audkenni", skrSkráning.Auðkenni ?? ""));
+            MySqlHelper.ExecuteNonQuery(cTenging.sækjaTengiStreng(), String.Format("update `skráningar` set skjalamyndari={0} where `auðkenni` regexp CONCAT('^', @audkenni, '(-|$)')", objÚtSkjalamyndari.ID), new MySqlParameter("@audkenni", skrSkráning.Auðkenni ?? ""));
 
             // Setja nýtt Afhendingar-Heiti í Innri - kerfi
-            MySqlHelper.ExecuteNonQuery(cTenging.sækjaTengiStreng(), "update `skráningar` set heiti=@heiti where `auðkenni` regexp @audkenni and upplýsingastig = 'afhending'", new MySqlParameter("@heiti", objÚtSkjalamyndari.Heiti ?? ""), new MySqlParameter("@audkenni", skrSkráning.Auðkenni ?? ""));
+            MySqlHelper.ExecuteNonQuery(cTenging.sækjaTengiStreng(), "update `skráningar` set heiti=@heiti where `auðkenni` regexp CONCAT('^', @audkenni, '(-|$)') and upplýsingastig = 'afhending'", new MySqlParameter("@heiti", objÚtSkjalamyndari.Heiti ?? ""), new MySqlParameter("@audkenni", skrSkráning.Auðkenni ?? ""));
 
             //uppfæra í Ytra kerfi
-            MySqlHelper.ExecuteNonQuery(cTenging.sækjaTengiStrengYtri(), String.Format("update `skráningar` set skjalamyndari={0} where `auðkenni` regexp @audkenni", objÚtSkjalamyndari.ID), new MySqlParameter("@audkenni", skrSkráning.Auðkenni ?? ""));
+            MySqlHelper.ExecuteNonQuery(cTenging.sækjaTengiStrengYtri(), String.Format("update `skráningar` set skjalamyndari={0} where `auðkenni` regexp CONCAT('^', @audkenni, '(-|$)')", objÚtSkjalamyndari.ID), new MySqlParameter("@audkenni", skrSkráning.Auðkenni ?? ""));
 
             // Setja nýtt Afhendingar-Heiti í Ytri - kerfið
-            MySqlHelper.ExecuteNonQuery(cTenging.sækjaTengiStrengYtri(), "update `skráningar` set heiti=@heiti where `auðkenni` regexp @audkenni and upplýsingastig = 'afhending'", new MySqlParameter("@heiti", objÚtSkjalamyndari.Heiti ?? ""), new MySqlParameter("@audkenni", skrSkráning.Auðkenni ?? ""));
+            MySqlHelper.ExecuteNonQuery(cTenging.sækjaTengiStrengYtri(), "update `skráningar` set heiti=@heiti where `auðkenni` regexp CONCAT('^', @audkenni, '(-|$)') and upplýsingastig = 'afhending'", new MySqlParameter("@heiti", objÚtSkjalamyndari.Heiti ?? ""), new MySqlParameter("@audkenni", skrSkráning.Auðkenni ?? ""));
 
             //endurforma öll auðkenni niðri í kerfi
             //endurforma auðkenni allra barna skráningar í kerfinu og í innra.
@@ -608,8 +608,8 @@ namespace ClassLibrary
                 con = new MySqlConnection(cTenging.sækjaTengiStreng());
                 con.Open();
                 MySqlCommand com = new MySqlCommand("", con);
-                com.CommandText = string.Format("update `skráningar` set tilbuin ={0} where `auðkenni` like @audkenni", iTilbuin);
-                com.Parameters.AddWithValue("@audkenni", strAuðkenni + "%");
+                com.CommandText = string.Format("update `skráningar` set tilbuin ={0} where (`auðkenni` = @audkenni or `auðkenni` like CONCAT(@audkenni, '-%'))", iTilbuin);
+                com.Parameters.AddWithValue("@audkenni", strAuðkenni);
                 com.ExecuteNonQuery();
                 con.Close();
                 con.Dispose();

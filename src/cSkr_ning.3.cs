@@ -39,7 +39,7 @@ namespace ClassLibrary
 
             string strBreyta = "SELECT count(*)  as fjoldi, `skilyrði_aðgengi` as aðgengi, upplýsingastig,  year(dags_skráð) as ar, (select count(*) from skráningar) as fjoldiAlls " +
                 " FROM `skráningar` s where year(dags_skráð) between @fraAr and @tilAr " +
-                " group by year(dags_skráð), upplýsingastig, skilyrði_aðgengi order by year(dags_skráð) desc;";
+                " group by year(dags_skráð), upplýsingastig, skilyrði_aðgengi order by year(dags_skráð) desc, upplýsingastig;";
 
             DataSet ds = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strBreyta, new MySqlParameter("@fraAr", strFraAr), new MySqlParameter("@tilAr", strTilAr));
             DataTable dt = new DataTable();
@@ -280,7 +280,7 @@ namespace ClassLibrary
 
             string strBreyta = "SELECT count(*)  as fjoldi, `skilyrði_aðgengi` as aðgengi, upplýsingastig,  year(dags_skráð) as ar, (select count(*) from skráningar) as fjoldiAlls " +
                 " FROM `skráningar` s where year(dags_skráð) between @fraAr and @tilAr" +
-                " group by year(dags_skráð), skilyrði_aðgengi, upplýsingastig order by year(dags_skráð) desc;";
+                " group by year(dags_skráð), skilyrði_aðgengi, upplýsingastig order by year(dags_skráð) desc, skilyrði_aðgengi;";
 
             DataSet ds = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strBreyta, new MySqlParameter("@fraAr", strFraAr), new MySqlParameter("@tilAr", strTilAr));
             DataTable dt = new DataTable();

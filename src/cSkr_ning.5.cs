@@ -86,7 +86,7 @@ namespace ClassLibrary
             aHlutar[iHluti] = strNýtt;
             string strNýttAuðkenni = string.Join("-", aHlutar);
 
-            MySqlHelper.ExecuteNonQuery(strTenging, "update `skráningar` set `auðkenni` = CONCAT(@nytt, SUBSTRING(`auðkenni`, CHAR_LENGTH(@audkenni) + 1)) where `auðkenni` like CONCAT(@audkenni, '%')",
+            MySqlHelper.ExecuteNonQuery(strTenging, "update `skráningar` set `auðkenni` = CONCAT(@nytt, SUBSTRING(`auðkenni`, CHAR_LENGTH(@audkenni) + 1)) where (`auðkenni` = @audkenni or `auðkenni` like CONCAT(@audkenni, '-%'))",
                 new MySqlParameter("@nytt", strNýttAuðkenni), new MySqlParameter("@audkenni", strAuðkenni));
         }
 

@@ -258,7 +258,7 @@ namespace ClassLibrary
     {
       if(strAuðkenni != string.Empty)
       {
-        string strSQL = "delete from skráningar where auðkenni like CONCAT(@audkenni, '%')";
+        string strSQL = "delete from skráningar where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%'))";
         MySqlHelper.ExecuteNonQuery(Properties.Settings.Default.connStrVef, strSQL, new MySqlParameter("@audkenni", strAuðkenni.Trim()));
         MySqlHelper.ExecuteNonQuery(Properties.Settings.Default.connStrVef, "DELETE FROM `afhendingar_skjalamyndara` where afhending=@audkenni", new MySqlParameter("@audkenni", strAuðkenni.Trim()));
       }
@@ -268,7 +268,7 @@ namespace ClassLibrary
     {
       if (strAuðkenni != string.Empty)
       {
-        string strSQL = "delete from skráningar where auðkenni like CONCAT(@audkenni, '%') order by auðkenni";
+        string strSQL = "delete from skráningar where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) order by auðkenni";
         MySqlHelper.ExecuteNonQuery(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenni));
       }            
     }
@@ -277,7 +277,7 @@ namespace ClassLibrary
         {
             if (strAuðkenni != string.Empty)
             {
-                string strSQL = "delete from skráningar where auðkenni like CONCAT(@audkenni, '%') and auðkenni != @audkenni";
+                string strSQL = "delete from skráningar where auðkenni like CONCAT(@audkenni, '-%') and auðkenni != @audkenni";
           MySqlHelper.ExecuteNonQuery(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenni));
           MySqlHelper.ExecuteNonQuery(cTenging.sækjaTengiStrengYtri(), strSQL, new MySqlParameter("@audkenni", strAuðkenni));
         }
@@ -287,7 +287,7 @@ namespace ClassLibrary
     {
       if (strAuðkenni != string.Empty)
       {
-        string strSQL = "delete from skráningar where auðkenni like CONCAT(@audkenni, '%')";
+        string strSQL = "delete from skráningar where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%'))";
         MySqlHelper.ExecuteNonQuery(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenni));
       }
     }

@@ -51,7 +51,7 @@ namespace ClassLibrary
 
             string strSQL = "SELECT count(*)  as fjoldi, `skilyrði_aðgengi` as aðgengi, upplýsingastig, substring(auðkenni,12,4) as ar, (select count(*) from skráningar) as fjoldiAlls "
                                + " FROM `skráningar` s where substring(auðkenni,12,4) between @fraAr and @tilAr "
-                               + " group by substring(auðkenni,12,4), upplýsingastig, skilyrði_aðgengi order by substring(auðkenni,12,4) desc;";
+                               + " group by substring(auðkenni,12,4), upplýsingastig, skilyrði_aðgengi order by substring(auðkenni,12,4) desc, upplýsingastig;";
 
             DataSet dts = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL,
                 new MySqlParameter("@fraAr", strFraAr ?? string.Empty),
@@ -287,7 +287,7 @@ namespace ClassLibrary
                 strSQL += ")";
             }
 
-            strSQL += " group by year(dags_skráð), upplýsingastig, skilyrði_aðgengi order by year(dags_skráð) desc;";
+            strSQL += " group by year(dags_skráð), upplýsingastig, skilyrði_aðgengi order by year(dags_skráð) desc, upplýsingastig;";
             
 
             DataSet dts = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, lstParam.ToArray());

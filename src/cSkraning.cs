@@ -15,7 +15,7 @@ namespace ClassLibrary
                 MySqlConnection.Open();
                 MySqlCommand cmd = new MySqlCommand("", MySqlConnection);
 
-                cmd.CommandText = string.Format("update `skráningar` set dummy ={0} where `auðkenni` like CONCAT(@audkenni, '%')", iTilbuin);
+                cmd.CommandText = string.Format("update `skráningar` set dummy ={0} where (`auðkenni` = @audkenni or `auðkenni` like CONCAT(@audkenni, '-%'))", iTilbuin);
                 cmd.Parameters.AddWithValue("@audkenni", strAuðkenni);
                 cmd.ExecuteNonQuery();
                 MySqlConnection.Close();
@@ -33,7 +33,7 @@ namespace ClassLibrary
                 MySqlConnection.Open();
                 MySqlCommand cmd = new MySqlCommand("", MySqlConnection);
 
-                cmd.CommandText = string.Format("update `skráningar` set tilbuin ={0} where `auðkenni` like CONCAT(@audkenni, '%')", iTilbuin);
+                cmd.CommandText = string.Format("update `skráningar` set tilbuin ={0} where (`auðkenni` = @audkenni or `auðkenni` like CONCAT(@audkenni, '-%'))", iTilbuin);
                 cmd.Parameters.AddWithValue("@audkenni", strAuðkenni);
                 cmd.ExecuteNonQuery();
                 MySqlConnection.Close();
@@ -65,7 +65,7 @@ namespace ClassLibrary
                 MySqlConnection.Open();
                 MySqlCommand cmd = new MySqlCommand("", MySqlConnection);
 
-                cmd.CommandText = string.Format("update `skráningar` set tilbuin ={0} where `auðkenni` like CONCAT(@audkenni, '%')", iTilbuin);
+                cmd.CommandText = string.Format("update `skráningar` set tilbuin ={0} where (`auðkenni` = @audkenni or `auðkenni` like CONCAT(@audkenni, '-%'))", iTilbuin);
                 cmd.Parameters.AddWithValue("@audkenni", strAuðkenni);
                 cmd.ExecuteNonQuery();
                 MySqlConnection.Close();
@@ -133,7 +133,7 @@ namespace ClassLibrary
             cmd.ExecuteNonQuery();
 
             // endurskrifa allar athugasemdir í auðkenni skráningar
-            int iIDVilla = Convert.ToInt32(MySqlHelper.ExecuteScalar(cTenging.sækjaTengiStrengInnra(strNotandi), "SELECT max(id) FROM `athugasemdir_skjalavarða` a"));
+            int iIDVilla = Convert.ToInt32(cmd.LastInsertedId);
             string strNyAthugasemd = strAthugasemd.Replace("Villanr: # ", "Villanr: #" + iIDVilla.ToString() + " óleyst");
             cmd.CommandText = "update `skráningar` set athugasemdir_skjalavarðar = @athugasemd where `auðkenni` = @audkenni";
             cmd.Parameters["@athugasemd"].Value = strNyAthugasemd;
@@ -168,7 +168,7 @@ namespace ClassLibrary
             cmd.ExecuteNonQuery();
 
             // endurskrifa allar athugasemdir í afhendingaskrá
-            int iIDVilla = Convert.ToInt32(MySqlHelper.ExecuteScalar(cTenging.sækjaTengiStrengInnra(strNotandi), "SELECT max(id) FROM `athugasemdir_skjalavarða` a"));
+            int iIDVilla = Convert.ToInt32(cmd.LastInsertedId);
             string strNyAthugasemd = strAthugasemd.Replace("Villanr: # ", "Villanr: #" + iIDVilla.ToString() + " óleyst");
             cmd.CommandText = string.Format("update `afhendingaskrá` set athugasemdir = @athugasemd where `id` = '{0}'", id);
             cmd.Parameters["@athugasemd"].Value = strNyAthugasemd;

@@ -257,7 +257,7 @@ namespace ClassLibrary
         {
             // Sækja vefslóðina að innri vefnum
             string strSQL = string.Format("SELECT innri_vefur FROM vorslustillingar WHERE vorslustofnun={0}", iID);
-            string strRett = MySqlHelper.ExecuteScalar(cTenging.sækjaTengiStrengYtri(), strSQL).ToString();
+            string strRett = Convert.ToString(MySqlHelper.ExecuteScalar(cTenging.sækjaTengiStrengYtri(), strSQL));
 
             return strRett;
         }
@@ -266,7 +266,7 @@ namespace ClassLibrary
         {
             // Sækja vefslóðina
             string strSQL = string.Format("SELECT distinct vefslod FROM vorslustillingar;");
-            string strRett = MySqlHelper.ExecuteScalar(cTenging.sækjaTengiStrengYtri(), strSQL).ToString();
+            string strRett = Convert.ToString(MySqlHelper.ExecuteScalar(cTenging.sækjaTengiStrengYtri(), strSQL));
             return strRett;
         }
 
@@ -285,11 +285,11 @@ namespace ClassLibrary
             string strSQL = "";
 
             // Setja upp DB connection
-            MySqlConnection cDBConn = new MySqlConnection(cTenging.sækjaTengiStrengYtri());
+            using MySqlConnection cDBConn = new MySqlConnection(cTenging.sækjaTengiStrengYtri());
             cDBConn.Open();
 
             // Connection fyrir SQL tengingar
-            MySqlCommand cSQL = new MySqlCommand(strSQL, cDBConn);
+            using MySqlCommand cSQL = new MySqlCommand(strSQL, cDBConn);
 
             // Uppfæra vefslóð
             cSQL.Parameters.AddWithValue("@vefslod", strVefSlod);
@@ -302,11 +302,11 @@ namespace ClassLibrary
             string strSQL = "";
 
             // Setja upp DB connection
-            MySqlConnection cDBConn = new MySqlConnection(cTenging.sækjaTengiStrengYtri());
+            using MySqlConnection cDBConn = new MySqlConnection(cTenging.sækjaTengiStrengYtri());
             cDBConn.Open();
 
             // Connection fyrir SQL tengingar
-            MySqlCommand cSQL = new MySqlCommand(strSQL, cDBConn);
+            using MySqlCommand cSQL = new MySqlCommand(strSQL, cDBConn);
 
             cSQL.Parameters.AddWithValue("@fylgiskjol", strFylgiSkjol);
             cSQL.Parameters.AddWithValue("@tolvupostur", strTolvuPostur);
@@ -391,15 +391,16 @@ namespace ClassLibrary
 				m_dtmDagsSkráð = (oRow["dags_skráð"] is System.DBNull) ? DateTime.MinValue : Convert.ToDateTime(oRow["dags_skráð"]);
 				m_strHverBreytti = Convert.ToString(oRow["hver_breytti"]);
 				m_dtmDagsBreytt = (oRow["dags_breytt"] is System.DBNull) ? DateTime.MinValue : Convert.ToDateTime(oRow["dags_breytt"]);
-				Tolvupostur = oRow2["tolvupostur"].ToString();
-				Server = oRow2["server"].ToString();
-				Innri_vefur = oRow2["innri_vefur"].ToString();
-				User = oRow2["user"].ToString();
-				Pass = oRow2["pass"].ToString();
-				uppStig = oRow2["uppstig"].ToString();
-				MyndServer = oRow2["myndServer"].ToString();
-				Vefslod = oRow2["vefslod"].ToString();
-				Fylgiskjol = oRow2["fylgiskjol"].ToString();
+				FjoldiPantana = Convert.ToInt32(oRow2?["fjoldi_pantana"]);
+				Tolvupostur = Convert.ToString(oRow2?["tolvupostur"]);
+				Server = Convert.ToString(oRow2?["server"]);
+				Innri_vefur = Convert.ToString(oRow2?["innri_vefur"]);
+				User = Convert.ToString(oRow2?["user"]);
+				Pass = Convert.ToString(oRow2?["pass"]);
+				uppStig = Convert.ToString(oRow2?["uppstig"]);
+				MyndServer = Convert.ToString(oRow2?["myndServer"]);
+				Vefslod = Convert.ToString(oRow2?["vefslod"]);
+				Fylgiskjol = Convert.ToString(oRow2?["fylgiskjol"]);
 			}
 			else
 			{
@@ -443,9 +444,9 @@ namespace ClassLibrary
 		{
 			string strSQL = "";
 			// setja upp SQL fyrir opna DB connection
-			MySqlConnection cDBConn = new MySqlConnection(cTenging.sækjaTengiStrengYtri());
+			using MySqlConnection cDBConn = new MySqlConnection(cTenging.sækjaTengiStrengYtri());
 			cDBConn.Open();
-			MySqlCommand cSQL = new MySqlCommand(strSQL, cDBConn);
+			using MySqlCommand cSQL = new MySqlCommand(strSQL, cDBConn);
 
 			// Notandanafn
 			string strDagsetning = cNotandi.sækjaNotandanafn(strNotandi);
@@ -523,7 +524,7 @@ namespace ClassLibrary
 				cSQL.CommandText = "INSERT INTO `vörslustofnanir` SET `id`=@id, `auðkenni`=@auðkenni, `opinbert_heiti`=@opinbert_heiti, `erlent_heiti`=@erlent_heiti, `annað_heiti`=@annað_heiti, `tegund`=@tegund, `aðsetur`=@aðsetur, `samskiptaleiðir`=@samskiptaleiðir, `samskiptaaðilar`=@samskiptaaðilar, `saga_stofnunar`=@saga_stofnunar, `landfræðilegt_samhengi`=@landfræðileg_samhengi, `stjórnsýsluheimildir`=@stjórnsýsluheimildir, `stjórnsýsluleg_staða`=@stjórnsýsluleg_staða, `varðveislustefna`=@varðveislustefna, `byggingar`=@byggingar, `skjalaforði`=@skjalaforði, `útgáfur`=@útgáfur, `opnunartímar`=@opnunartímar, `aðgangsforsendur`=@aðgangsforsendur, `aðgengi`=@aðgengi, `rannsóknarþjónusta`=@rannsóknarþjónusta, `afritunarþjónusta`=@afritunarþjónusta, `almenningssvæði`=@almenningssvæði, `einkennandi_heiti`=@einkennandi_heiti, `lýsandi_auðkenni`=@lýsandi_auðkenni, `reglur_staðlar`=@reglur_staðlar, `skráningarstaða`=@skráningarstaða, `skráningarstig`=@skráningarstig, `dagsetningar`=@dagsetningar, `tungumál_letur`=@tungumál_letur, `heimildir`=@heimildir, `athugasemdir`=@athugasemdir, `hver_skráði`=@hver_skráði, `dags_skráð`=NOW(), hver_breytti=@hver_breytti";
 				cSQL.ExecuteNonQuery();
 				// sækja id og geyma í hlut
-				m_iID = Convert.ToInt32(MySqlHelper.ExecuteScalar(cTenging.sækjaTengiStrengYtri(), "SELECT MAX(id) FROM `vörslustofnanir` WHERE `hver_skráði`=@notandi", new MySqlParameter("@notandi", strNotandi)));
+				m_iID = Convert.ToInt32(cSQL.LastInsertedId);
 			}
 
 			// loka connection

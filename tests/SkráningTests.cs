@@ -110,6 +110,9 @@ namespace ClassLibrary.Tests
         [Fact]
         public void EyðaEftirAuðkenni()
         {
+            Keyra("insert into skráningar (id, auðkenni, upplýsingastig) values (11, 'IS-HAH-ABC-2014-1', 'Afhending')");
+            cSkráning.eyðaEftirAuðkenni("IS-HAH-ABC-2014-1");
+            Assert.Equal("10", Gildi("select count(*) from skráningar"));
             cSkráning.eyðaÖlluÍkassa(Kassi1);
             Assert.Equal("1,2,3,4,8,9,10", Dálkur(cSkráning.sækjaIDListaEftirAuðkenni(Afhending)));
             cSkráning.eyðaEftirAuðkenni(Kassi1);
@@ -259,6 +262,9 @@ namespace ClassLibrary.Tests
             Assert.Equal("0", Gildi("select sum(tilbuin) from skráningar where auðkenni like 'IS-HAH-ABC-2014-12-A-B-0001%'", true));
 
             cSkráning.merkjaTilbúiðInnara(Afhending, 1, Grunnur);
+            Assert.Equal("10", Gildi("select sum(tilbuin) from skráningar"));
+            Keyra("insert into skráningar (id, auðkenni, upplýsingastig) values (11, 'IS-HAH-ABC-2014-1', 'Afhending')");
+            cSkráning.merkjaTilbúið("IS-HAH-ABC-2014-1", 0);
             Assert.Equal("10", Gildi("select sum(tilbuin) from skráningar"));
         }
 

@@ -79,6 +79,8 @@ namespace ClassLibrary.Tests
         public void StillingarStofnunar()
         {
             cVörslustofnun oStofnun = NýStofnun();
+            // engin lína í stillingum enn
+            Assert.Equal("Nýja skjalasafnið|", new cVörslustofnun(oStofnun.ID).OpinbertHeiti + "|" + cVörslustofnun.sækjaVörslustofnunInnriVefur(oStofnun.ID));
             oStofnun.setjastillingar(oStofnun.ID, 7, "Kassi", "safn@nys.is", "smtp.nys.is", "notandi", "lykill", "http://myndir.nys.is", "http://fylgiskjol.nys.is");
             Assert.Equal(7, cVörslustofnun.hamarksFjoldi(oStofnun.ID));
 
@@ -86,11 +88,14 @@ namespace ClassLibrary.Tests
             DataTable dtStillingar = cVörslustofnun.sækjaVörslustofnunStillingar(oStofnun.ID);
             Assert.Equal("9|Örk|ny@nys.is", string.Join("|", dtStillingar.Rows[0]["fjoldi_pantana"], dtStillingar.Rows[0]["uppstig"], dtStillingar.Rows[0]["tolvupostur"]));
             Assert.Single(dtStillingar.Rows);
+            Assert.Equal(9, new cVörslustofnun(oStofnun.ID).FjoldiPantana);
             Assert.Equal(5, cVörslustofnun.hamarksFjoldi(1));
 
             Assert.Equal("http://innri.hah.is", cVörslustofnun.sækjaVörslustofnunInnriVefur(1));
             cVörslustofnun.setjaVefSlod("https://geymsluskra.is");
             Assert.Equal("https://geymsluskra.is", cVörslustofnun.sækjaVefslod());
+            Keyra("delete from vorslustillingar");
+            Assert.Equal("", cVörslustofnun.sækjaVefslod());
         }
 
         [Fact]
