@@ -22,8 +22,8 @@ namespace ClassLibrary
                 return MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), "select id from skráningar where id=-1").Tables[0].Copy();
             string strAuðkenni = sækjaEinindi(iFærsluID, "auðkenni"); //sækir hvaða tegund af færslu iFærsluID er
             string strSQL = "";                                //hér hef ég búið til strengi sem geymir SQL skipunina 
-            strSQL = "SELECT id FROM `skráningar` s where auðkenni like @audkenni and upplýsingastig = 'Örk' order by auðkenni";  //SQL sem sækir öll undirliggjandi atriði við flokk
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenni + "%")).Tables[0].Copy();
+            strSQL = "SELECT id FROM `skráningar` s where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) and upplýsingastig = 'Örk' order by auðkenni";  //SQL sem sækir öll undirliggjandi atriði við flokk
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenni)).Tables[0].Copy();
             return dtLokaútkoma;
         }        
 
@@ -38,8 +38,8 @@ namespace ClassLibrary
         {
 
             string strSQL = "";
-            strSQL = "SELECT id FROM `skráningar` s where auðkenni like @audkenni and upplýsingastig = 'Örk' order by auðkenni";
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenni + "%")).Tables[0].Copy();
+            strSQL = "SELECT id FROM `skráningar` s where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) and upplýsingastig = 'Örk' order by auðkenni";
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenni)).Tables[0].Copy();
             return dtLokaútkoma;
         }
 
@@ -59,8 +59,8 @@ namespace ClassLibrary
             string strAuðkenni = sækjaEinindiInnra(iFærsluID, "auðkenni", strNotandi); //sækir hvaða tegund af færslu iFærsluID er
 
             
-            strSQL = "SELECT id FROM `skráningar` s where auðkenni like @audkenni and upplýsingastig = 'Örk' order by auðkenni";  //SQL sem sækir öll undirliggjandi atriði við flokk
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStrengInnra(strNotandi), strSQL, new MySqlParameter("@audkenni", strAuðkenni + "%")).Tables[0].Copy();
+            strSQL = "SELECT id FROM `skráningar` s where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) and upplýsingastig = 'Örk' order by auðkenni";  //SQL sem sækir öll undirliggjandi atriði við flokk
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStrengInnra(strNotandi), strSQL, new MySqlParameter("@audkenni", strAuðkenni)).Tables[0].Copy();
             return dtLokaútkoma;
         }
 
@@ -75,8 +75,8 @@ namespace ClassLibrary
         {
             string strSQL = "";
             
-            strSQL = "SELECT id FROM `skráningar` s where auðkenni like @audkenni and upplýsingastig = 'Örk' order by auðkenni";
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(Properties.Settings.Default.connStrInnri, strSQL, new MySqlParameter("@audkenni", strAuðkenni + "%")).Tables[0].Copy();
+            strSQL = "SELECT id FROM `skráningar` s where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) and upplýsingastig = 'Örk' order by auðkenni";
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(Properties.Settings.Default.connStrInnri, strSQL, new MySqlParameter("@audkenni", strAuðkenni)).Tables[0].Copy();
             return dtLokaútkoma;
         }
         
@@ -124,8 +124,8 @@ namespace ClassLibrary
         public static DataTable sækjaKassaUndirAfhendingu(string strAuðkenniAfhendingar)
         {
             string strSQL = "";
-            strSQL = "SELECT * FROM `skráningar` s  where auðkenni like @audkenni and upplýsingastig = 'kassi'";
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenniAfhendingar + "%")).Tables[0].Copy();
+            strSQL = "SELECT * FROM `skráningar` s  where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) and upplýsingastig = 'kassi'";
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenniAfhendingar)).Tables[0].Copy();
             return dtLokaútkoma;
         }
 
@@ -138,8 +138,8 @@ namespace ClassLibrary
         public static DataTable sækjaKassaUndirAfhendinguJalvomex(string strAuðkenniAfhendingar)
         {
             string strSQL = "";
-            strSQL = "SELECT id, concat(heiti_skjalamyndara , ' ' , afhendingar_tilfærslur) as safn, auðkenni,  SF_fssv3_test(s.id) as staðsetning , '' as kassi, (select nr from bretti_item bi where bi.skra=s.id and virk=1) as bretti FROM `skráningar` s  where auðkenni like @audkenni and upplýsingastig = 'kassi'";
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenniAfhendingar + "%")).Tables[0].Copy();
+            strSQL = "SELECT id, concat(heiti_skjalamyndara , ' ' , afhendingar_tilfærslur) as safn, auðkenni,  SF_fssv3_test(s.id) as staðsetning , '' as kassi, (select nr from bretti_item bi where bi.skra=s.id and virk=1) as bretti FROM `skráningar` s  where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) and upplýsingastig = 'kassi'";
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenniAfhendingar)).Tables[0].Copy();
             foreach (DataRow row in dtLokaútkoma.Rows)
             {
                 string[] aUrklipptAuðkenni = row["auðkenni"].ToString().Split('-');
@@ -160,8 +160,8 @@ namespace ClassLibrary
             string strSQL = "";
             int iFár;
             iFár = (DateTime.Now.Year - 50);            
-            strSQL = string.Format("SELECT * FROM `skráningar` s  where auðkenni like @audkenni and upplýsingastig = 'kassi'  and right(tímabil,4) <= {0}", iFár);
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenniAfhendingar + "%")).Tables[0].Copy();
+            strSQL = string.Format("SELECT * FROM `skráningar` s  where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) and upplýsingastig = 'kassi'  and right(tímabil,4) <= {0}", iFár);
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenniAfhendingar)).Tables[0].Copy();
             return dtLokaútkoma;
         }
 
@@ -173,8 +173,8 @@ namespace ClassLibrary
         public static DataTable sækjaKassaYfirSkjalUndirAfhendingu(string strAuðkenniAfhendingar)
         {
             string strSQL = "";
-            strSQL = "SELECT s.id, t0.tilheyrir_skráningu as skjalID, t1.heiti as yfirskjalaflokkur, t0.heiti as skjalaflokkur, s.heiti as kassi,  s.magn_lýsing as hillumetrar,  ss.heiti as staðsetning ,s.auðkenni FROM `skráningar` s left join Skráningar t0 on t0.id=s.tilheyrir_skráningu left join Skráningar t1 on t1.id = t0.tilheyrir_skráningu left join skráningar_staðsetningar ss on ss.skráning = s.id and ss.virk = 1 where s.auðkenni like @audkenni and s.upplýsingastig = 'Kassi' order by yfirskjalaflokkur, skjalaflokkur, kassi;";
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenniAfhendingar + "%")).Tables[0].Copy();
+            strSQL = "SELECT s.id, t0.tilheyrir_skráningu as skjalID, t1.heiti as yfirskjalaflokkur, t0.heiti as skjalaflokkur, s.heiti as kassi,  s.magn_lýsing as hillumetrar,  ss.heiti as staðsetning ,s.auðkenni FROM `skráningar` s left join Skráningar t0 on t0.id=s.tilheyrir_skráningu left join Skráningar t1 on t1.id = t0.tilheyrir_skráningu left join skráningar_staðsetningar ss on ss.skráning = s.id and ss.virk = 1 where (s.auðkenni = @audkenni or s.auðkenni like CONCAT(@audkenni, '-%')) and s.upplýsingastig = 'Kassi' order by yfirskjalaflokkur, skjalaflokkur, kassi;";
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenniAfhendingar)).Tables[0].Copy();
             return dtLokaútkoma;
         }
 
@@ -186,8 +186,8 @@ namespace ClassLibrary
         public static DataTable sækjaAlltUndirAfhendingu(string strAuðkenniAfhendingar)
         {
             string strSQL = "";
-            strSQL = "SELECT s.id,(select tilheyrir_skráningu from Skráningar where id=s.tilheyrir_skráningu) as skjalID,  (select heiti from Skráningar where id=skjalID) as yfirskjalaflokkur, (select heiti from Skráningar where id=s.tilheyrir_skráningu) as skjalaflokkur, s.heiti as kassi, s.magn_lýsing as hillumetrar, (select ss.heiti from skráningar_staðsetningar ss where ss.skráning = s.id and ss.virk = 1) as staðsetning, s.auðkenni FROM `skráningar` s where auðkenni like @audkenni  and upplýsingastig != 'Örk' order by yfirskjalaflokkur, skjalaflokkur, kassi;";
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenniAfhendingar + "%")).Tables[0].Copy();
+            strSQL = "SELECT s.id,(select tilheyrir_skráningu from Skráningar where id=s.tilheyrir_skráningu) as skjalID,  (select heiti from Skráningar where id=skjalID) as yfirskjalaflokkur, (select heiti from Skráningar where id=s.tilheyrir_skráningu) as skjalaflokkur, s.heiti as kassi, s.magn_lýsing as hillumetrar, (select ss.heiti from skráningar_staðsetningar ss where ss.skráning = s.id and ss.virk = 1) as staðsetning, s.auðkenni FROM `skráningar` s where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%'))  and upplýsingastig != 'Örk' order by yfirskjalaflokkur, skjalaflokkur, kassi;";
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenniAfhendingar)).Tables[0].Copy();
             return dtLokaútkoma;
         }
         
@@ -200,8 +200,8 @@ namespace ClassLibrary
         public static DataTable sækjaAllaSkjalaFlokka(string strAuðkenni)
         {
             string strSQL = "";
-            strSQL = "SELECT * FROM `skráningar` s where auðkenni like @audkenni and (upplýsingastig = 'Afhending' or upplýsingastig = 'yfirskjalaflokkur' or upplýsingastig = 'skjalaflokkur');";
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenni + "%")).Tables[0].Copy();
+            strSQL = "SELECT * FROM `skráningar` s where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) and (upplýsingastig = 'Afhending' or upplýsingastig = 'yfirskjalaflokkur' or upplýsingastig = 'skjalaflokkur');";
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenni)).Tables[0].Copy();
             return dtLokaútkoma;
         }
 
@@ -214,8 +214,8 @@ namespace ClassLibrary
         public static DataTable sækjaAllaSkjalaflokkaYtri(string strAuðkenni)
         {
             string strSQL = "";
-            strSQL = "SELECT * FROM `skráningar` s where auðkenni like @audkenni and (upplýsingastig = 'Afhending' or upplýsingastig = 'yfirskjalaflokkur' or upplýsingastig = 'skjalaflokkur');";
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStrengYtri(), strSQL, new MySqlParameter("@audkenni", strAuðkenni + "%")).Tables[0].Copy();
+            strSQL = "SELECT * FROM `skráningar` s where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) and (upplýsingastig = 'Afhending' or upplýsingastig = 'yfirskjalaflokkur' or upplýsingastig = 'skjalaflokkur');";
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStrengYtri(), strSQL, new MySqlParameter("@audkenni", strAuðkenni)).Tables[0].Copy();
             return dtLokaútkoma;
         }
 
@@ -228,8 +228,8 @@ namespace ClassLibrary
         public static DataTable sækjaAllaAfhendingu(string strAuðkenni)
         {
             string strSQL = "";
-            strSQL = "SELECT * FROM `skráningar` s where auðkenni like @audkenni";
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenni + "%")).Tables[0].Copy();
+            strSQL = "SELECT * FROM `skráningar` s where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%'))";
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenni)).Tables[0].Copy();
             return dtLokaútkoma;
         }
 
@@ -241,8 +241,8 @@ namespace ClassLibrary
         public static DataTable sækjaAllaAfhendinguSkrá(string strAuðkenni)
         {
             string strSQL = "";
-            strSQL = "SELECT s.`id`, s.`vörslustofnun`, s.`skjalamyndari`,  cast(s.`tilheyrir_skráningu` as char(200)) as tilheyrir_skráningu, s.`ritskoðun`, s.`auðkenni`, s.`heiti`, s.`tímabil`, s.`upplýsingastig`, s.`magn_lýsing`, s.`heiti_skjalamyndara`, s.`saga_skjalamyndara`, s.`saga_skjalanna`, s.`afhendingar_tilfærslur`, s.`yfirlit_innihald`, s.`tímaáætlanir`, s.`fyrirsjáanlegar_viðbætur`, s.`innri_skipan`, s.`skilyrði_aðgengi`, s.`skilyrði_endurprentun`, s.`tungumál`, s.`ytri_einkenni`, s.`hjálpargögn`, s.`tilvist_frumrita`, s.`tilvist_afrita`, s.`skyld_skjöl`, s.`útgáfuupplýsingar`, s.`athugasemdir`, s.`athugasemdir_skjalavarðar`, s.`reglur_venjur`, s.`dagsetningar`, s.`hver_skráði`, s.`dags_skráð`, s.`hver_breytti`, s.`dags_breytt`, s.`tilbuin`, s.`tekkad`, s.`dummy` FROM `geymsluskrá`.`skráningar` s where auðkenni like @audkenni";    
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenni + "%")).Tables[0].Copy();
+            strSQL = "SELECT s.`id`, s.`vörslustofnun`, s.`skjalamyndari`,  cast(s.`tilheyrir_skráningu` as char(200)) as tilheyrir_skráningu, s.`ritskoðun`, s.`auðkenni`, s.`heiti`, s.`tímabil`, s.`upplýsingastig`, s.`magn_lýsing`, s.`heiti_skjalamyndara`, s.`saga_skjalamyndara`, s.`saga_skjalanna`, s.`afhendingar_tilfærslur`, s.`yfirlit_innihald`, s.`tímaáætlanir`, s.`fyrirsjáanlegar_viðbætur`, s.`innri_skipan`, s.`skilyrði_aðgengi`, s.`skilyrði_endurprentun`, s.`tungumál`, s.`ytri_einkenni`, s.`hjálpargögn`, s.`tilvist_frumrita`, s.`tilvist_afrita`, s.`skyld_skjöl`, s.`útgáfuupplýsingar`, s.`athugasemdir`, s.`athugasemdir_skjalavarðar`, s.`reglur_venjur`, s.`dagsetningar`, s.`hver_skráði`, s.`dags_skráð`, s.`hver_breytti`, s.`dags_breytt`, s.`tilbuin`, s.`tekkad`, s.`dummy` FROM `geymsluskrá`.`skráningar` s where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%'))";    
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenni)).Tables[0].Copy();
             return dtLokaútkoma;
         }
         
@@ -255,8 +255,8 @@ namespace ClassLibrary
         public static DataTable sækjaAllaAfhendinguYtri(string strAuðkenni)
         {
             string strSQL = "";
-            strSQL = "SELECT * FROM `skráningar` s where auðkenni like @audkenni order by auðkenni";
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStrengYtri(), strSQL, new MySqlParameter("@audkenni", strAuðkenni + "%")).Tables[0].Copy();
+            strSQL = "SELECT * FROM `skráningar` s where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) order by auðkenni";
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStrengYtri(), strSQL, new MySqlParameter("@audkenni", strAuðkenni)).Tables[0].Copy();
             return dtLokaútkoma;
         }
 
@@ -269,8 +269,8 @@ namespace ClassLibrary
         public static DataTable sækjaAllaAfhendinguYtriTunakort(string strAuðkenni)
         {
             string strSQL = "";
-            strSQL = "SELECT * FROM `skráningar` s where auðkenni like @audkenni order by auðkenni";
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStrengYtri(), strSQL, new MySqlParameter("@audkenni", strAuðkenni + "%")).Tables[0].Copy();
+            strSQL = "SELECT * FROM `skráningar` s where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) order by auðkenni";
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStrengYtri(), strSQL, new MySqlParameter("@audkenni", strAuðkenni)).Tables[0].Copy();
             return dtLokaútkoma;
         }
         
@@ -283,8 +283,8 @@ namespace ClassLibrary
         public static DataTable sækjaYtriTunakortAuto(string strAuðkenni, string strTexti)
         {
             string strSQL = "";
-            strSQL = "SELECT heiti FROM `skráningar` s where auðkenni like @audkenni and heiti like @texti and upplýsingastig = 'Skjal' order by heiti ";
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStrengYtri(), strSQL, new MySqlParameter("@audkenni", strAuðkenni + "%"), new MySqlParameter("@texti", "%" + strTexti + "%")).Tables[0].Copy();
+            strSQL = "SELECT heiti FROM `skráningar` s where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) and heiti like @texti and upplýsingastig = 'Skjal' order by heiti ";
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStrengYtri(), strSQL, new MySqlParameter("@audkenni", strAuðkenni), new MySqlParameter("@texti", "%" + strTexti + "%")).Tables[0].Copy();
             return dtLokaútkoma;
         }
 
@@ -338,8 +338,8 @@ namespace ClassLibrary
         public static DataTable sækjaSkjalaflokkaUndirAfhendingu(string strAuðkenniAfhendingar)
         {
             string strSQL = "";
-            strSQL = "SELECT * FROM `skráningar` s  where auðkenni like @audkenni and upplýsingastig = 'Skjalaflokkur'";
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenniAfhendingar + "%")).Tables[0].Copy();
+            strSQL = "SELECT * FROM `skráningar` s  where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) and upplýsingastig = 'Skjalaflokkur'";
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenniAfhendingar)).Tables[0].Copy();
             return dtLokaútkoma;
         }
 
@@ -352,8 +352,8 @@ namespace ClassLibrary
         public static DataTable sækjaYfirskjalaflokkaUndirAfhendingu(string strAuðkenniAfhendingar)
         {
             string strSQL = "";
-            strSQL = "SELECT * FROM `skráningar` s  where auðkenni like @audkenni and upplýsingastig = 'Yfirskjalaflokkur'";
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenniAfhendingar + "%")).Tables[0].Copy();
+            strSQL = "SELECT * FROM `skráningar` s  where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) and upplýsingastig = 'Yfirskjalaflokkur'";
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenniAfhendingar)).Tables[0].Copy();
             return dtLokaútkoma;
         }
 
@@ -485,8 +485,8 @@ namespace ClassLibrary
         public static DataTable sækjaIDListaAfTimabilumAfhendingar(string strAuðkenni)   
         {         
             string strSQL = "";//hér hef ég búið til strengi sem geymir SQL skipunina 
-            strSQL = "select tímabil, auðkenni from skráningar where auðkenni like @audkenni AND upplýsingastig='örk'";  //SQL sem sækir tímabil og auðkenni allra atriða undir auðkenni sem eru auðkennd sem Örk
-            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenni + "%")).Tables[0].Copy();
+            strSQL = "select tímabil, auðkenni from skráningar where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) AND upplýsingastig='örk'";  //SQL sem sækir tímabil og auðkenni allra atriða undir auðkenni sem eru auðkennd sem Örk
+            DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenni)).Tables[0].Copy();
             return dtLokaútkoma;
         }
 

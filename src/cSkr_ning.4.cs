@@ -199,7 +199,7 @@ namespace ClassLibrary
         }
         public static DataTable sækjaSafnExcell(string strAuðkenni, string strRitskoðun)
         {
-            string strSQLSKrar = "SELECT heiti_skjalamyndara as Skjalamyndari, cast(substring_index(substring_index(auðkenni,'-',4 ),'-',-1) as unsigned) as Afhár, cast(substring_index(substring_index(auðkenni,'-',5 ),'-',-1) as unsigned) as Afhnr,substring_index(substring_index(auðkenni,'-', 7 ) ,'-',-1) as skjalaflokkur, cast(substring_index(substring_index(auðkenni,'-',8 ),'-',-1)as UNSIGNED) as kassanúmer,cast(substring_index(substring_index(auðkenni,'-',9 ),'-',-1)as UNSIGNED) as Örk, left(tímabil,4) AS fra_ar ,right(tímabil,4) as til_ar , yfirlit_innihald as Efni, (select heiti from skráningar where auðkenni = substring_index(s.auðkenni,'-',7)) heiti_skjalaflokks, (select heiti from skráningar where auðkenni = substring_index(s.auðkenni,'-',6)) heiti_yfirskjalaflokks, athugasemdir  FROM `geymsluskrá`.`skráningar` s where auðkenni like concat(@audkenni, '%') and upplýsingastig = 'örk';";
+            string strSQLSKrar = "SELECT heiti_skjalamyndara as Skjalamyndari, cast(substring_index(substring_index(auðkenni,'-',4 ),'-',-1) as unsigned) as Afhár, cast(substring_index(substring_index(auðkenni,'-',5 ),'-',-1) as unsigned) as Afhnr,substring_index(substring_index(auðkenni,'-', 7 ) ,'-',-1) as skjalaflokkur, cast(substring_index(substring_index(auðkenni,'-',8 ),'-',-1)as UNSIGNED) as kassanúmer,cast(substring_index(substring_index(auðkenni,'-',9 ),'-',-1)as UNSIGNED) as Örk, left(tímabil,4) AS fra_ar ,right(tímabil,4) as til_ar , yfirlit_innihald as Efni, (select heiti from skráningar where auðkenni = substring_index(s.auðkenni,'-',7)) heiti_skjalaflokks, (select heiti from skráningar where auðkenni = substring_index(s.auðkenni,'-',6)) heiti_yfirskjalaflokks, athugasemdir  FROM `geymsluskrá`.`skráningar` s where (auðkenni = @audkenni or auðkenni like concat(@audkenni, '-%')) and upplýsingastig = 'örk';";
             MySqlParameter pAudkenni = new MySqlParameter("@audkenni", strAuðkenni ?? string.Empty);
 
             DataSet dsSkrar = new DataSet();
@@ -238,7 +238,7 @@ namespace ClassLibrary
         {
             DataSet dsSkrar = new DataSet();
 
-            dsSkrar = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), "SELECT (select concat(heiti, ' ', afhendingar_tilfærslur) as titill from skráningar where auðkenni = @audkenni) as safn, Heiti, auðkenni, count(*) as fjoldi FROM `skráningar` s where auðkenni like concat(@audkenni, '%') and upplýsingastig = 'Skjalaflokkur'  group by heiti;", new MySqlParameter("@audkenni", strAuðkenni ?? string.Empty));
+            dsSkrar = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), "SELECT (select concat(heiti, ' ', afhendingar_tilfærslur) as titill from skráningar where auðkenni = @audkenni) as safn, Heiti, auðkenni, count(*) as fjoldi FROM `skráningar` s where (auðkenni = @audkenni or auðkenni like concat(@audkenni, '-%')) and upplýsingastig = 'Skjalaflokkur'  group by heiti;", new MySqlParameter("@audkenni", strAuðkenni ?? string.Empty));
 
             DataTable dtSkra = dsSkrar.Tables[0].Copy();
             dtSkra.TableName = "Skráningar";

@@ -350,7 +350,7 @@ namespace ClassLibrary
 
     public static DataTable sækjaIdListaMeðÖllumUndirfærslum(string strAuðkenni)
     {
-      string strSQL = "select id from skráningar where auðkenni like CONCAT(@audkenni, '%')";
+      string strSQL = "select id from skráningar where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%'))";
       DataTable dtID = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenni)).Tables[0].Copy();
       return dtID;
     }

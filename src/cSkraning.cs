@@ -474,7 +474,7 @@ namespace ClassLibrary
             int iFjoldi = 0;
             string strsql = string.Empty;
 
-            strsql = "SELECT count(*) FROM `geymsluskrá`.`skráningar` s where auðkenni like CONCAT(@audkenni, '%') and upplýsingastig = 'Örk';";
+            strsql = "SELECT count(*) FROM `geymsluskrá`.`skráningar` s where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) and upplýsingastig = 'Örk';";
             iFjoldi = Convert.ToInt32(MySqlHelper.ExecuteScalar(cTenging.sækjaTengiStreng(), strsql, new MySqlParameter("@audkenni", strAuðkenni)));
             return iFjoldi;
         }

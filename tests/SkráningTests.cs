@@ -196,6 +196,7 @@ namespace ClassLibrary.Tests
         public void SkýrslurUmKassaAfhendingar()
         {
             Assert.Equal("4,8", Dálkur(cSkráning.sækjaKassaUndirAfhendingu(Afhending)));
+            Assert.Empty(cSkráning.sækjaKassaUndirAfhendingu("IS-HAH-ABC-2014-1").Rows);
             DataTable dtJalvomex = cSkráning.sækjaKassaUndirAfhendinguJalvomex(Afhending);
             Assert.Equal("B/0001,B/0002", Dálkur(dtJalvomex, "kassi"));
             Assert.Equal("Salur 1, hilla 3,Salur 1, hilla 4", Dálkur(dtJalvomex, "staðsetning"));
