@@ -185,10 +185,10 @@ namespace ClassLibrary
         public static void skraStyttUrl(string strId, string strInnihald)
         {
 
-            MySqlConnection conn = new MySqlConnection(Properties.Settings.Default.connStrVef);
+            using MySqlConnection conn = new MySqlConnection(Properties.Settings.Default.connStrVef);
             conn.Open();
 
-            MySqlCommand cmd = new MySqlCommand(string.Empty, conn);
+            using MySqlCommand cmd = new MySqlCommand(string.Empty, conn);
             cmd.Parameters.AddWithValue("@innihald", strInnihald);
             cmd.Parameters.AddWithValue("@id", strId);
             cmd.CommandText = "insert into styttUrl2 set innihald = @innihald, id=@id";
