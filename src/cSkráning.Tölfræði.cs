@@ -303,12 +303,12 @@ namespace ClassLibrary
 
                     string strSkilyrði = string.Format("aðgengi = '{0}' AND ar ='{1}'", strLast, x);
                     DataRow[] rs = dt.Select(strSkilyrði);
-                    int stadaEkkert = 0;
-                    int stadaLog = 0;
-                    int stadaAstand = 0;
-                    int stadaVardveisla = 0;
-                    int stadaSamningur = 0;
-                    int alls = 0;
+                    int iAfhending = 0;
+                    int iYfirskjalaflokkur = 0;
+                    int iSkjalaflokkur = 0;
+                    int iKassi = 0;
+                    int iÖrk = 0;
+                    int iSkjal = 0;
 
 
                     foreach (DataRow r in rs)
@@ -316,152 +316,152 @@ namespace ClassLibrary
 
                         if (r["aðgengi"].ToString() == "" && r["upplýsingastig"].ToString() == "Afhending")
                         {
-                            stadaEkkert = Convert.ToInt32(r["fjoldi"]);
+                            iAfhending = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "" && r["upplýsingastig"].ToString() == "Yfirskjalaflokkur")
                         {
-                            stadaLog = Convert.ToInt32(r["fjoldi"]);
+                            iYfirskjalaflokkur = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "" && r["upplýsingastig"].ToString() == "Skjalaflokkur")
                         {
-                            stadaAstand = Convert.ToInt32(r["fjoldi"]);
+                            iSkjalaflokkur = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "" && r["upplýsingastig"].ToString() == "Kassi")
                         {
-                            stadaVardveisla = Convert.ToInt32(r["fjoldi"]);
+                            iKassi = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "" && r["upplýsingastig"].ToString() == "Örk")
                         {
-                            stadaSamningur = Convert.ToInt32(r["fjoldi"]);
+                            iÖrk = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "" && r["upplýsingastig"].ToString() == "Skjal")
                         {
-                            alls = Convert.ToInt32(r["fjoldi"]);
+                            iSkjal = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna laga" && r["upplýsingastig"].ToString() == "Afhending")
                         {
-                            stadaEkkert = Convert.ToInt32(r["fjoldi"]);
+                            iAfhending = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna laga" && r["upplýsingastig"].ToString() == "Yfirskjalaflokkur")
                         {
-                            stadaLog = Convert.ToInt32(r["fjoldi"]);
+                            iYfirskjalaflokkur = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna laga" && r["upplýsingastig"].ToString() == "Skjalaflokkur")
                         {
-                            stadaAstand = Convert.ToInt32(r["fjoldi"]);
+                            iSkjalaflokkur = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna laga" && r["upplýsingastig"].ToString() == "Kassi")
                         {
-                            stadaVardveisla = Convert.ToInt32(r["fjoldi"]);
+                            iKassi = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna laga" && r["upplýsingastig"].ToString() == "Örk")
                         {
-                            stadaSamningur = Convert.ToInt32(r["fjoldi"]);
+                            iÖrk = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna laga" && r["upplýsingastig"].ToString() == "Skjal")
                         {
-                            alls = Convert.ToInt32(r["fjoldi"]);
+                            iSkjal = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna samnings" && r["upplýsingastig"].ToString() == "Afhending")
                         {
-                            stadaEkkert = Convert.ToInt32(r["fjoldi"]);
+                            iAfhending = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna samnings" && r["upplýsingastig"].ToString() == "Yfirskjalaflokkur")
                         {
-                            stadaLog = Convert.ToInt32(r["fjoldi"]);
+                            iYfirskjalaflokkur = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna samnings" && r["upplýsingastig"].ToString() == "Skjalaflokkur")
                         {
-                            stadaAstand = Convert.ToInt32(r["fjoldi"]);
+                            iSkjalaflokkur = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna samnings" && r["upplýsingastig"].ToString() == "Kassi")
                         {
-                            stadaVardveisla = Convert.ToInt32(r["fjoldi"]);
+                            iKassi = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna samnings" && r["upplýsingastig"].ToString() == "Örk")
                         {
-                            stadaSamningur = Convert.ToInt32(r["fjoldi"]);
+                            iÖrk = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna samnings" && r["upplýsingastig"].ToString() == "Skjal")
                         {
-                            alls = Convert.ToInt32(r["fjoldi"]);
+                            iSkjal = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna ástands" && r["upplýsingastig"].ToString() == "Afhending")
                         {
-                            stadaEkkert = Convert.ToInt32(r["fjoldi"]);
+                            iAfhending = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna ástands" && r["upplýsingastig"].ToString() == "Yfirskjalaflokkur")
                         {
-                            stadaLog = Convert.ToInt32(r["fjoldi"]);
+                            iYfirskjalaflokkur = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna ástands" && r["upplýsingastig"].ToString() == "Skjalaflokkur")
                         {
-                            stadaAstand = Convert.ToInt32(r["fjoldi"]);
+                            iSkjalaflokkur = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna ástands" && r["upplýsingastig"].ToString() == "Kassi")
                         {
-                            stadaVardveisla = Convert.ToInt32(r["fjoldi"]);
+                            iKassi = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna ástands" && r["upplýsingastig"].ToString() == "Örk")
                         {
-                            stadaSamningur = Convert.ToInt32(r["fjoldi"]);
+                            iÖrk = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna ástands" && r["upplýsingastig"].ToString() == "Skjal")
                         {
-                            alls = Convert.ToInt32(r["fjoldi"]);
+                            iSkjal = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna varðveislusjónarmiða" && r["upplýsingastig"].ToString() == "Afhending")
                         {
-                            stadaEkkert = Convert.ToInt32(r["fjoldi"]);
+                            iAfhending = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna varðveislusjónarmiða" && r["upplýsingastig"].ToString() == "Yfirskjalaflokkur")
                         {
-                            stadaLog = Convert.ToInt32(r["fjoldi"]);
+                            iYfirskjalaflokkur = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna varðveislusjónarmiða" && r["upplýsingastig"].ToString() == "Skjalaflokkur")
                         {
-                            stadaAstand = Convert.ToInt32(r["fjoldi"]);
+                            iSkjalaflokkur = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna varðveislusjónarmiða" && r["upplýsingastig"].ToString() == "Kassi")
                         {
-                            stadaVardveisla = Convert.ToInt32(r["fjoldi"]);
+                            iKassi = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna varðveislusjónarmiða" && r["upplýsingastig"].ToString() == "Örk")
                         {
-                            stadaSamningur = Convert.ToInt32(r["fjoldi"]);
+                            iÖrk = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["aðgengi"].ToString() == "Vegna varðveislusjónarmiða" && r["upplýsingastig"].ToString() == "Skjal")
                         {
-                            alls = Convert.ToInt32(r["fjoldi"]);
+                            iSkjal = Convert.ToInt32(r["fjoldi"]);
                         }
 
 
@@ -470,14 +470,14 @@ namespace ClassLibrary
                     drn["skilyrði_aðgengi"] = strLast;
                     drn["ar"] = dr["ar"];
                     drn["fjoldiAlls"] = dr["fjoldiAlls"];
-                    drn["Afhending"] = stadaEkkert;
-                    drn["Yfirskjalaflokkur"] = stadaLog;
-                    drn["Skjalaflokkur"] = stadaAstand;
-                    drn["Kassi"] = stadaVardveisla;
-                    drn["Örk"] = stadaSamningur;
-                    drn["Skjal"] = alls;
+                    drn["Afhending"] = iAfhending;
+                    drn["Yfirskjalaflokkur"] = iYfirskjalaflokkur;
+                    drn["Skjalaflokkur"] = iSkjalaflokkur;
+                    drn["Kassi"] = iKassi;
+                    drn["Örk"] = iÖrk;
+                    drn["Skjal"] = iSkjal;
 
-                    drn["fjoldi"] = stadaEkkert + stadaLog + stadaAstand + stadaVardveisla + stadaSamningur + alls;
+                    drn["fjoldi"] = iAfhending + iYfirskjalaflokkur + iSkjalaflokkur + iKassi + iÖrk + iSkjal;
                     dtUpplýsingar.Rows.Add(drn);
 
                 }
@@ -576,12 +576,12 @@ namespace ClassLibrary
                     strLast = dr["ar"].ToString();
                     string strSkilyrði = "ar = " + strLast;
                     DataRow[] rs = dt.Select(strSkilyrði);
-                    int stadaEkkert = 0;
-                    int stadaLog = 0;
-                    int stadaAstand = 0;
-                    int stadaVardveisla = 0;
-                    int stadaSamningur = 0;
-                    int alls = 0;
+                    int iAfhending = 0;
+                    int iYfirskjalaflokkur = 0;
+                    int iSkjalaflokkur = 0;
+                    int iKassi = 0;
+                    int iÖrk = 0;
+                    int iSkjal = 0;
 
 
                     foreach (DataRow r in rs)
@@ -589,45 +589,45 @@ namespace ClassLibrary
 
                         if (r["upplýsingastig"].ToString() == "Afhending")
                         {
-                            stadaEkkert = Convert.ToInt32(r["fjoldi"]);
+                            iAfhending = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["upplýsingastig"].ToString() == "Yfirskjalaflokkur")
                         {
-                            stadaLog = Convert.ToInt32(r["fjoldi"]);
+                            iYfirskjalaflokkur = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["upplýsingastig"].ToString() == "Skjalaflokkur")
                         {
-                            stadaAstand = Convert.ToInt32(r["fjoldi"]);
+                            iSkjalaflokkur = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["upplýsingastig"].ToString() == "Kassi")                        {
-                            stadaVardveisla = Convert.ToInt32(r["fjoldi"]);
+                            iKassi = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["upplýsingastig"].ToString() == "Örk")
                         {
-                            stadaSamningur = Convert.ToInt32(r["fjoldi"]);
+                            iÖrk = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["upplýsingastig"].ToString() == "Skjal")
                         {
-                            alls = Convert.ToInt32(r["fjoldi"]);
+                            iSkjal = Convert.ToInt32(r["fjoldi"]);
                         }
 
                     }
 
                     drn["ar"] = dr["ar"];
                     drn["fjoldiAlls"] = dr["fjoldiAlls"];
-                    drn["Afhending"] = stadaEkkert;
-                    drn["Yfirskjalaflokkur"] = stadaLog;
-                    drn["Skjalaflokkur"] = stadaAstand;
-                    drn["Kassi"] = stadaVardveisla;
-                    drn["Örk"] = stadaSamningur;
-                    drn["Skjal"] = alls;
+                    drn["Afhending"] = iAfhending;
+                    drn["Yfirskjalaflokkur"] = iYfirskjalaflokkur;
+                    drn["Skjalaflokkur"] = iSkjalaflokkur;
+                    drn["Kassi"] = iKassi;
+                    drn["Örk"] = iÖrk;
+                    drn["Skjal"] = iSkjal;
 
-                    drn["fjoldi"] = stadaEkkert + stadaLog + stadaAstand + stadaVardveisla + stadaSamningur + alls;
+                    drn["fjoldi"] = iAfhending + iYfirskjalaflokkur + iSkjalaflokkur + iKassi + iÖrk + iSkjal;
                     dtUpplýsingar.Rows.Add(drn);
 
                 }
@@ -686,12 +686,12 @@ namespace ClassLibrary
                     strLast = dr["ar"].ToString();
                     string strSkilyrði = "ar = " + strLast;
                     DataRow[] rs = dt.Select(strSkilyrði);
-                    int stadaEkkert = 0;
-                    int stadaLog = 0;
-                    int stadaAstand = 0;
-                    int stadaVardveisla = 0;
-                    int stadaSamningur = 0;
-                    int alls = 0;
+                    int iAfhending = 0;
+                    int iYfirskjalaflokkur = 0;
+                    int iSkjalaflokkur = 0;
+                    int iKassi = 0;
+                    int iÖrk = 0;
+                    int iSkjal = 0;
 
 
                     foreach (DataRow r in rs)
@@ -699,45 +699,45 @@ namespace ClassLibrary
 
                         if (r["upplýsingastig"].ToString() == "Afhending")
                         {
-                            stadaEkkert = Convert.ToInt32(r["fjoldi"]);
+                            iAfhending = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["upplýsingastig"].ToString() == "Yfirskjalaflokkur")
                         {
-                            stadaLog = Convert.ToInt32(r["fjoldi"]);
+                            iYfirskjalaflokkur = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["upplýsingastig"].ToString() == "Skjalaflokkur")
                         {
-                            stadaAstand = Convert.ToInt32(r["fjoldi"]);
+                            iSkjalaflokkur = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["upplýsingastig"].ToString() == "Kassi")
                         {
-                            stadaVardveisla = Convert.ToInt32(r["fjoldi"]);
+                            iKassi = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["upplýsingastig"].ToString() == "Örk")
                         {
-                            stadaSamningur = Convert.ToInt32(r["fjoldi"]);
+                            iÖrk = Convert.ToInt32(r["fjoldi"]);
                         }
 
                         if (r["upplýsingastig"].ToString() == "Skjal")
                         {
-                            alls = Convert.ToInt32(r["fjoldi"]);
+                            iSkjal = Convert.ToInt32(r["fjoldi"]);
                         }
 
                     }
                     drn["ar"] = dr["ar"];
                     drn["fjoldiAlls"] = dr["fjoldiAlls"];
-                    drn["Afhending"] = stadaEkkert;
-                    drn["Yfirskjalaflokkur"] = stadaLog;
-                    drn["Skjalaflokkur"] = stadaAstand;
-                    drn["Kassi"] = stadaVardveisla;
-                    drn["Örk"] = stadaSamningur;
-                    drn["Skjal"] = alls;
+                    drn["Afhending"] = iAfhending;
+                    drn["Yfirskjalaflokkur"] = iYfirskjalaflokkur;
+                    drn["Skjalaflokkur"] = iSkjalaflokkur;
+                    drn["Kassi"] = iKassi;
+                    drn["Örk"] = iÖrk;
+                    drn["Skjal"] = iSkjal;
 
-                    drn["fjoldi"] = stadaEkkert + stadaLog + stadaAstand + stadaVardveisla + stadaSamningur + alls;
+                    drn["fjoldi"] = iAfhending + iYfirskjalaflokkur + iSkjalaflokkur + iKassi + iÖrk + iSkjal;
                     dtUpplýsingar.Rows.Add(drn);
 
                 }
