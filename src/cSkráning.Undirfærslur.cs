@@ -20,7 +20,7 @@ namespace ClassLibrary
             // Shortcut, svo við séum ekki að fara í gagnagrunninn þegar okkur er orðið ljóst að ekkert finnst    
             if (iFærsluID == 0)
                 return MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), "select id from skráningar where id=-1").Tables[0].Copy();
-            string strAuðkenni = sækjaEinindi(iFærsluID, "auðkenni"); //sækir hvaða tegund af færslu iFærsluID er
+            string strAuðkenni = sækjaEinindi(iFærsluID, "auðkenni"); //sækir auðkenni færslunnar
             string strSQL = "";                                //hér hef ég búið til strengi sem geymir SQL skipunina 
             strSQL = "SELECT id FROM `skráningar` s where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) and upplýsingastig = 'Örk' order by auðkenni";  //SQL sem sækir öll undirliggjandi atriði við flokk
             DataTable dtLokaútkoma = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@audkenni", strAuðkenni)).Tables[0].Copy();
@@ -56,7 +56,7 @@ namespace ClassLibrary
             if (iFærsluID == 0)                
                 return MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStrengInnra(strNotandi), "select id from skráningar where id=-1").Tables[0].Copy();
             string strSQL = "";
-            string strAuðkenni = sækjaEinindiInnra(iFærsluID, "auðkenni", strNotandi); //sækir hvaða tegund af færslu iFærsluID er
+            string strAuðkenni = sækjaEinindiInnra(iFærsluID, "auðkenni", strNotandi); //sækir auðkenni færslunnar
 
             
             strSQL = "SELECT id FROM `skráningar` s where (auðkenni = @audkenni or auðkenni like CONCAT(@audkenni, '-%')) and upplýsingastig = 'Örk' order by auðkenni";  //SQL sem sækir öll undirliggjandi atriði við flokk
@@ -92,20 +92,20 @@ namespace ClassLibrary
             // Shortcut, svo við séum ekki að fara í gagnagrunninn þegar okkur er orðið ljóst að ekkert finnst    
             if (iFærsluID == 0)
                 return MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), "select id from skráningar where id=-1").Tables[0].Copy();
-            string strAuðkenni = sækjaEinindi(iFærsluID, ""); //sækir hvaða tegund af færslu iFærsluID er 
+            string strUpplýsingastig = sækjaEinindi(iFærsluID, ""); //sækir hvaða tegund af færslu iFærsluID er 
             string strSQL = ""; //hér hef ég búið til strengi sem geymir SQL skipunina 
 
-            if (strAuðkenni == "Skjal")
+            if (strUpplýsingastig == "Skjal")
                 strSQL += string.Format("select s1.id from skráningar s1, skráningar s2, skráningar s3 where s3.tilheyrir_skráningu=s2.id and s2.tilheyrir_skráningu=s1.id and s3.id={0} AND s1.upplýsingastig='Kassi'", iFærsluID);  //SQL sem sækir öll undirliggjandi atriði við flokk
-            else if (strAuðkenni == "Örk")
+            else if (strUpplýsingastig == "Örk")
                 strSQL += string.Format("select s1.id from skráningar s1, skráningar s2 where s2.tilheyrir_skráningu=s1.id and s2.id={0} AND s1.upplýsingastig='Kassi'", iFærsluID);  //SQL sem sækir öll undirliggjandi atriði við örk
-            else if (strAuðkenni == "Kassi")
+            else if (strUpplýsingastig == "Kassi")
                 strSQL += string.Format("select id from skráningar where id={0} AND upplýsingastig='Kassi'", iFærsluID);  
-            else if (strAuðkenni == "Skjalaflokkur")
+            else if (strUpplýsingastig == "Skjalaflokkur")
                 strSQL += string.Format("select s2.id from skráningar s1, skráningar s2 where s2.tilheyrir_skráningu=s1.id and s1.id={0} AND s2.upplýsingastig='Kassi'", iFærsluID);
-            else if (strAuðkenni == "Yfirskjalaflokkur")
+            else if (strUpplýsingastig == "Yfirskjalaflokkur")
                 strSQL += string.Format("select s3.id from skráningar s1, skráningar s2, skráningar s3 where s3.tilheyrir_skráningu=s2.id and s2.tilheyrir_skráningu=s1.id and s1.id={0} AND s3.upplýsingastig='Kassi'", iFærsluID);
-            else if (strAuðkenni == "Afhending")
+            else if (strUpplýsingastig == "Afhending")
                 strSQL += string.Format("select s4.id from skráningar s1, skráningar s2, skráningar s3, skráningar s4 where s4.tilheyrir_skráningu=s3.id and s3.tilheyrir_skráningu=s2.id and s2.tilheyrir_skráningu=s1.id and s1.id={0} AND s4.upplýsingastig='Kassi'", iFærsluID);
             else
             {
@@ -368,21 +368,21 @@ namespace ClassLibrary
             // Shortcut, svo við séum ekki að fara í gagnagrunninn þegar okkur er orðið ljóst að ekkert finnst    
             if (iFærsluID == 0)
                 return MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), "select id from skráningar where id=-1").Tables[0].Copy();
-            string strAuðkenni = sækjaEinindi(iFærsluID, ""); //sækir hvaða tegund af færslu iFærsluID er
+            string strUpplýsingastig = sækjaEinindi(iFærsluID, ""); //sækir hvaða tegund af færslu iFærsluID er
             string strSQL = ""; //hér hef ég búið til strengi sem geymir SQL skipunina 
 
 
-            if (strAuðkenni == "Skjal")
+            if (strUpplýsingastig == "Skjal")
                 strSQL += string.Format("select s1.id from skráningar s1, skráningar s2, skráningar s3, skráningar s4 where s4.tilheyrir_skráningu=s3.id and s3.tilheyrir_skráningu=s2.id and s2.tilheyrir_skráningu=s1.id and s4.id={0} AND s1.upplýsingastig='Skjalaflokkur'", iFærsluID);  //SQL sem sækir öll undirliggjandi atriði við flokk
-            else if (strAuðkenni == "Örk")
+            else if (strUpplýsingastig == "Örk")
                 strSQL += string.Format("select s1.id from skráningar s1, skráningar s2, skráningar s3 where s3.tilheyrir_skráningu=s2.id and s2.tilheyrir_skráningu=s1.id and s3.id={0} AND s1.upplýsingastig='Skjalaflokkur'", iFærsluID);  //SQL sem sækir öll undirliggjandi atriði við örk
-            else if (strAuðkenni == "Kassi")
+            else if (strUpplýsingastig == "Kassi")
                 strSQL += string.Format("select s1.id from skráningar s1, skráningar s2 where s2.tilheyrir_skráningu=s1.id and s2.id={0} AND s1.upplýsingastig='Skjalaflokkur'", iFærsluID);
-            else if (strAuðkenni == "Skjalaflokkur")
+            else if (strUpplýsingastig == "Skjalaflokkur")
                 strSQL += string.Format("select id from skráningar where id={0} AND upplýsingastig='Skjalaflokkur'", iFærsluID);
-            else if (strAuðkenni == "Yfirskjalaflokkur")
+            else if (strUpplýsingastig == "Yfirskjalaflokkur")
                 strSQL += string.Format("select s2.id from skráningar s1, skráningar s2 where s2.tilheyrir_skráningu=s1.id and s1.id={0} AND s2.upplýsingastig='Skjalaflokkur'", iFærsluID);
-            else if (strAuðkenni == "Afhending")
+            else if (strUpplýsingastig == "Afhending")
                 strSQL += string.Format("select s3.id from skráningar s1, skráningar s2, skráningar s3 where s3.tilheyrir_skráningu=s2.id and s2.tilheyrir_skráningu=s1.id and s1.id={0} AND s3.upplýsingastig='Skjalaflokkur'", iFærsluID);
             else
             {
@@ -403,21 +403,21 @@ namespace ClassLibrary
             // Shortcut, svo við séum ekki að fara í gagnagrunninn þegar okkur er orðið ljóst að ekkert finnst    
             if (iFærsluID == 0)
                 return MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), "select id from skráningar where id=-1").Tables[0].Copy();
-            string strAuðkenni = sækjaEinindi(iFærsluID, ""); //sækir hvaða tegund af færslu iFærsluID er
+            string strUpplýsingastig = sækjaEinindi(iFærsluID, ""); //sækir hvaða tegund af færslu iFærsluID er
             string strSQL = ""; //hér hef ég búið til strengi sem geymir SQL skipunina 
 
 
-            if (strAuðkenni == "Skjal")
+            if (strUpplýsingastig == "Skjal")
                 strSQL += string.Format("select s1.id from skráningar s1, skráningar s2, skráningar s3, skráningar s4, skráningar s5 where s5.tilheyrir_skráningu=s4.id and s4.tilheyrir_skráningu=s3.id and s3.tilheyrir_skráningu=s2.id and s2.tilheyrir_skráningu=s1.id and s5.id={0} AND s1.upplýsingastig='Yfirskjalaflokkur'", iFærsluID);  //SQL sem sækir öll undirliggjandi atriði við flokk
-            else if (strAuðkenni == "Örk")
+            else if (strUpplýsingastig == "Örk")
                 strSQL += string.Format("select s1.id from skráningar s1, skráningar s2, skráningar s3, skráningar s4 where s4.tilheyrir_skráningu=s3.id and s3.tilheyrir_skráningu=s2.id and s2.tilheyrir_skráningu=s1.id and s4.id={0} AND s1.upplýsingastig='Yfirskjalaflokkur'", iFærsluID);  //SQL sem sækir öll undirliggjandi atriði við örk
-            else if (strAuðkenni == "Kassi")
+            else if (strUpplýsingastig == "Kassi")
                 strSQL += string.Format("select s1.id from skráningar s1, skráningar s2, skráningar s3 where s3.tilheyrir_skráningu=s2.id and s2.tilheyrir_skráningu=s1.id and s3.id={0} AND s1.upplýsingastig='Yfirskjalaflokkur'", iFærsluID);
-            else if (strAuðkenni == "Skjalaflokkur")
+            else if (strUpplýsingastig == "Skjalaflokkur")
                 strSQL += string.Format("select s1.id from skráningar s1, skráningar s2 where s2.tilheyrir_skráningu=s1.id and s2.id={0} AND s1.upplýsingastig='Yfirskjalaflokkur'", iFærsluID);
-            else if (strAuðkenni == "Yfirskjalaflokkur")
+            else if (strUpplýsingastig == "Yfirskjalaflokkur")
                 strSQL += string.Format("select id from skráningar where id={0} AND upplýsingastig='Yfirskjalaflokkur'", iFærsluID);
-            else if (strAuðkenni == "Afhending")
+            else if (strUpplýsingastig == "Afhending")
                 strSQL += string.Format("select s2.id from skráningar s1, skráningar s2 where s2.tilheyrir_skráningu=s1.id and s1.id={0} AND s2.upplýsingastig='Yfirskjalaflokkur'", iFærsluID);
             else
             {
