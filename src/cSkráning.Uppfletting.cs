@@ -125,15 +125,15 @@ namespace ClassLibrary
       return oAll;
     }
 
-    public static DataTable sækjaSkráningarUndirYtriVefur(int iID, int iVarlsa)
+    public static DataTable sækjaSkráningarUndirYtriVefur(int iID, int iVarsla)
     {
       DataSet dsAll;
       if (iID == 0)
       {
-        if (iVarlsa == 0)
+        if (iVarsla == 0)
           dsAll = MySqlHelper.ExecuteDataset(Properties.Settings.Default.connStrVef, "SELECT s.id, s.`auðkenni`, s.heiti, s.`tímabil`, SF_fssv3(s.id) as staðsetning, v.opinbert_heiti, `upplýsingastig`, `ritskoðun`, s.dags_skráð, s.dags_breytt FROM `skráningar` s, vörslustofnanir v WHERE s.vörslustofnun= v.id and `upplýsingastig` = 'Afhending'   ORDER BY `auðkenni`, id");
         else
-          dsAll = MySqlHelper.ExecuteDataset(Properties.Settings.Default.connStrVef, "SELECT id, `auðkenni`, heiti, `tímabil`, SF_fssv3(s.id) as staðsetning, `upplýsingastig`, `ritskoðun`, s.dags_skráð, s.dags_breytt FROM `skráningar` s WHERE `upplýsingastig` = 'Afhending' AND tilbuin = 1 AND vörslustofnun='" + iVarlsa + "' ORDER BY `auðkenni`, id");
+          dsAll = MySqlHelper.ExecuteDataset(Properties.Settings.Default.connStrVef, "SELECT id, `auðkenni`, heiti, `tímabil`, SF_fssv3(s.id) as staðsetning, `upplýsingastig`, `ritskoðun`, s.dags_skráð, s.dags_breytt FROM `skráningar` s WHERE `upplýsingastig` = 'Afhending' AND tilbuin = 1 AND vörslustofnun='" + iVarsla + "' ORDER BY `auðkenni`, id");
       }
       else
         dsAll = MySqlHelper.ExecuteDataset(Properties.Settings.Default.connStrVef, String.Format("SELECT id, `auðkenni`, heiti, `tímabil`, SF_fssv3(s.id) as staðsetning, `upplýsingastig`, `ritskoðun`, s.dags_skráð, s.dags_breytt FROM `skráningar` s WHERE `tilheyrir_skráningu`={0} ORDER BY `auðkenni`, id", iID));
@@ -144,15 +144,15 @@ namespace ClassLibrary
       return oAll;
     }
 
-    public static DataTable sækjaSkráningarUndirInnriVefur(int iID, int iVarlsa)
+    public static DataTable sækjaSkráningarUndirInnriVefur(int iID, int iVarsla)
     {
       DataSet dsAll;
       if (iID == 0)
       {
-        if (iVarlsa == 0)
+        if (iVarsla == 0)
           dsAll = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), "SELECT s.id, s.`auðkenni`, s.heiti, s.`tímabil`, SF_fssv3(s.id) as staðsetning, v.opinbert_heiti, `upplýsingastig`, `ritskoðun`, s.dags_skráð, s.dags_breytt FROM `skráningar` s, vörslustofnanir v WHERE s.vörslustofnun= v.id and `upplýsingastig` = 'Afhending'   ORDER BY `auðkenni`, id");
         else
-          dsAll = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), "SELECT id, `auðkenni`, heiti, `tímabil`, SF_fssv3(s.id) as staðsetning, `upplýsingastig`, `ritskoðun`, s.dags_skráð, s.dags_breytt FROM `skráningar` s WHERE `upplýsingastig` = 'Afhending' AND tilbuin = 1 AND vörslustofnun='" + iVarlsa + "' ORDER BY `auðkenni`, id");
+          dsAll = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), "SELECT id, `auðkenni`, heiti, `tímabil`, SF_fssv3(s.id) as staðsetning, `upplýsingastig`, `ritskoðun`, s.dags_skráð, s.dags_breytt FROM `skráningar` s WHERE `upplýsingastig` = 'Afhending' AND tilbuin = 1 AND vörslustofnun='" + iVarsla + "' ORDER BY `auðkenni`, id");
       }
       else
         dsAll = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), String.Format("SELECT id, `auðkenni`, heiti, `tímabil`, SF_fssv3(s.id) as staðsetning, `upplýsingastig`, `ritskoðun`, s.dags_skráð, s.dags_breytt FROM `skráningar` s WHERE `tilheyrir_skráningu`={0} ORDER BY `auðkenni`, id", iID));

@@ -106,13 +106,13 @@ namespace ClassLibrary
             cmd.Dispose();
         }
 
-        public static void skráAthugasemdInnra(string strAuðkenni, string strAthugasemd, string strNotandi, string strHeiti, string strAfh_ar, string strNafn, string strGagn, string strNýAthugasemd, bool bErTynt, bool BVantarQR)
+        public static void skráAthugasemdInnra(string strAuðkenni, string strAthugasemd, string strNotandi, string strHeiti, string strAfh_ar, string strNafn, string strGagn, string strNýAthugasemd, bool bErTynt, bool bVantarQR)
         {
             int iTynt = 0;
             if (bErTynt)
                 iTynt = 1;
             int iVantarQR = 0;
-            if (BVantarQR) iVantarQR = 1;
+            if (bVantarQR) iVantarQR = 1;
             MySqlConnection MySqlConnection = null;
             MySqlConnection = new MySqlConnection(cTenging.sækjaTengiStrengInnra(strNotandi));
             MySqlConnection.Open();
@@ -144,10 +144,10 @@ namespace ClassLibrary
             cmd.Dispose();
         }
 
-        public static void skráAthugasemdInnraAfhendingar(int id, string strAthugasemd, string strNotandi, string strHeiti, string strAfh_ar, string strNafn, string strGagn, string strNýAthugasemd, bool bBool)
+        public static void skráAthugasemdInnraAfhendingar(int id, string strAthugasemd, string strNotandi, string strHeiti, string strAfh_ar, string strNafn, string strGagn, string strNýAthugasemd, bool bErTynt)
         {
             int iTynt = 0;
-            if (bBool)
+            if (bErTynt)
                 iTynt = 1;
             MySqlConnection MySqlConnection = null;
             MySqlConnection = new MySqlConnection(cTenging.sækjaTengiStrengInnra(strNotandi));
