@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 namespace ClassLibrary
 {
 	/// <summary>
-	/// Beanie fyrir varðveislustofnanir (tafla: vörslustofnanir)
+	/// Klasi fyrir varðveislustofnanir (tafla: vörslustofnanir)
 	/// </summary>
 	public class cVörslustofnun
 	{
@@ -51,16 +51,16 @@ namespace ClassLibrary
 		private string m_strHverBreytti = "";		// notandanafn sem breytti síðast
 		private DateTime m_dtmDagsBreytt = DateTime.MinValue;		// dagsetning síðustu breytingar
 		private DataTable m_dtbDálkaComment = null;         // geymir COMMENT frá MySQL fyrir töfluna vörslustofnanir
-		//GEÐÞEKKING
-		public int FjoldiPantana = 0;				//GEÐÞEKKING Hversu margar pantanir mega mest bíða í lista.
-		public string Tolvupostur = "";				//GEÐÞEKKING Tölvupóstfang
-		public string Server = "";					//GEÐÞEKKING Póstþjónn
-		public string Innri_vefur = "";				//GEÐÞEKKING Slóð á innri vef
-		public string User = "";					//GEÐÞEKKING Notendanafn á póstþjón
-		public string Pass = "";					//GEÐÞEKKING Lykilorð á póstþjón
+		//STILLINGAR
+		public int FjoldiPantana = 0;				//STILLINGAR Hversu margar pantanir mega mest bíða í lista.
+		public string Tolvupostur = "";				//STILLINGAR Tölvupóstfang
+		public string Server = "";					//STILLINGAR Póstþjónn
+		public string Innri_vefur = "";				//STILLINGAR Slóð á innri vef
+		public string User = "";					//STILLINGAR Notendanafn á póstþjón
+		public string Pass = "";					//STILLINGAR Lykilorð á póstþjón
 		public string uppStig = "";
-		public string MyndServer = "";					//GEÐÞEKKING Vefslóð á myndaþjón
-		public string Vefslod = "";				//GEÐÞEKKING Virk vefslóð 
+		public string MyndServer = "";					//STILLINGAR Vefslóð á myndaþjón
+		public string Vefslod = "";				//STILLINGAR Virk vefslóð 
 		public string Fylgiskjol = "";
 
 		/// <summary>
@@ -449,19 +449,19 @@ namespace ClassLibrary
 			using MySqlCommand cSQL = new MySqlCommand(strSQL, cDBConn);
 
 			// Notandanafn
-			string strDagsetning = cNotandi.sækjaNotandanafn(strNotandi);
+			string strNotandanafn = cNotandi.sækjaNotandanafn(strNotandi);
 
 			// skrá "Stofnað" eða "Breytt" með tíma og notandanafni fremst í dagsetningar
 			if(m_iID == 0)
 			{	// nýskráning
 				if (!Regex.IsMatch(Dagsetningar, "Stofnað:|Innflutt:"))	// if stofnað er ekki til staðar
-					Dagsetningar = string.Format("Stofnað: {0} - {1}\n", DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss"), strDagsetning) + Dagsetningar ;
+					Dagsetningar = string.Format("Stofnað: {0} - {1}\n", DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss"), strNotandanafn) + Dagsetningar ;
 			}
 			else	// uppfæra
 			{	// ef notandi hefur breytt áður á þessum degi þá er sú lína tekin út
-				if (Regex.IsMatch(Dagsetningar, "^Breytt: " + DateTime.Now.ToString("dd.MM.yyyy") + "( [^ ]+)? - " + strDagsetning))
+				if (Regex.IsMatch(Dagsetningar, "^Breytt: " + DateTime.Now.ToString("dd.MM.yyyy") + "( [^ ]+)? - " + strNotandanafn))
 					Dagsetningar = Regex.Replace(Dagsetningar, "^.*?\n", "");		// fjarlægir fyrstu línu
-				Dagsetningar = string.Format("Breytt: {0} - {1}\n", DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss"), strDagsetning) +  Dagsetningar;
+				Dagsetningar = string.Format("Breytt: {0} - {1}\n", DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss"), strNotandanafn) +  Dagsetningar;
 			}
 
 			// Tæma nýlínu úr endanum og ef textinn er of langur, fjarlægja síðustu línu
