@@ -193,9 +193,6 @@ namespace ClassLibrary
             cmd.Parameters.AddWithValue("@id", strId);
             cmd.CommandText = "insert into styttUrl2 set innihald = @innihald, id=@id";
             cmd.ExecuteNonQuery();
-
-            conn.Dispose();
-            cmd.Dispose();
         }
         public static DataTable sækjaSafnExcell(string strAuðkenni, string strRitskoðun)
         {

@@ -295,7 +295,6 @@ namespace ClassLibrary
             cSQL.Parameters.AddWithValue("@vefslod", strVefSlod);
             cSQL.CommandText = "UPDATE `vorslustillingar` SET  vefslod = @vefslod;";
             cSQL.ExecuteNonQuery();
-            cSQL.Dispose();
         }
 
         public void setjastillingar(int id, int iFjoldi, string strStig, string strTolvuPostur, string strServer, string strUser, string strPass, string strMyndServer, string strFylgiSkjol) {
@@ -526,11 +525,6 @@ namespace ClassLibrary
 				// sækja id og geyma í hlut
 				m_iID = Convert.ToInt32(cSQL.LastInsertedId);
 			}
-
-			// loka connection
-			cDBConn.Dispose();
-			cSQL.Dispose();
-
 		}
 
 		/// <summary>
