@@ -37,11 +37,11 @@ namespace ClassLibrary
             dc8.DataType = System.Type.GetType("System.Int32");
             dtUpplýsingar.Columns.Add(dc9);
 
-            string strBreyta = "SELECT count(*)  as fjoldi, `skilyrði_aðgengi` as aðgengi, upplýsingastig,  year(dags_skráð) as ar, (select count(*) from skráningar) as fjoldiAlls " +
+            string strSQL = "SELECT count(*)  as fjoldi, `skilyrði_aðgengi` as aðgengi, upplýsingastig,  year(dags_skráð) as ar, (select count(*) from skráningar) as fjoldiAlls " +
                 " FROM `skráningar` s where year(dags_skráð) between @fraAr and @tilAr " +
                 " group by year(dags_skráð), upplýsingastig, skilyrði_aðgengi order by year(dags_skráð) desc, upplýsingastig;";
 
-            DataSet ds = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strBreyta, new MySqlParameter("@fraAr", strFraAr), new MySqlParameter("@tilAr", strTilAr));
+            DataSet ds = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@fraAr", strFraAr), new MySqlParameter("@tilAr", strTilAr));
             DataTable dt = new DataTable();
             dt = ds.Tables[0];
             string strLast = string.Empty;
@@ -58,9 +58,8 @@ namespace ClassLibrary
 
                     strLast = dr["Upplýsingastig"].ToString();
                     strLastAr = dr["ar"].ToString();
-                    string x = dr["ar"].ToString();
 
-                    string strSkilyrði1 = string.Format("Upplýsingastig = '{0}' AND ar ='{1}'", strLast, x);
+                    string strSkilyrði1 = string.Format("Upplýsingastig = '{0}' AND ar ='{1}'", strLast, strLastAr);
                     DataRow[] rs = dt.Select(strSkilyrði1);
                     int ekkert = 0;
                     int log = 0;
@@ -278,11 +277,11 @@ namespace ClassLibrary
             dtUpplýsingar.Columns.Add(dc10);
 
 
-            string strBreyta = "SELECT count(*)  as fjoldi, `skilyrði_aðgengi` as aðgengi, upplýsingastig,  year(dags_skráð) as ar, (select count(*) from skráningar) as fjoldiAlls " +
+            string strSQL = "SELECT count(*)  as fjoldi, `skilyrði_aðgengi` as aðgengi, upplýsingastig,  year(dags_skráð) as ar, (select count(*) from skráningar) as fjoldiAlls " +
                 " FROM `skráningar` s where year(dags_skráð) between @fraAr and @tilAr" +
                 " group by year(dags_skráð), skilyrði_aðgengi, upplýsingastig order by year(dags_skráð) desc, skilyrði_aðgengi;";
 
-            DataSet ds = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strBreyta, new MySqlParameter("@fraAr", strFraAr), new MySqlParameter("@tilAr", strTilAr));
+            DataSet ds = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@fraAr", strFraAr), new MySqlParameter("@tilAr", strTilAr));
             DataTable dt = new DataTable();
             dt = ds.Tables[0];
             string strLast = "jamm og jæja";
@@ -299,9 +298,8 @@ namespace ClassLibrary
 
                     strLast = dr["aðgengi"].ToString();
                     strLastAr = dr["ar"].ToString();
-                    string x = dr["ar"].ToString();
 
-                    string strSkilyrði = string.Format("aðgengi = '{0}' AND ar ='{1}'", strLast, x);
+                    string strSkilyrði = string.Format("aðgengi = '{0}' AND ar ='{1}'", strLast, strLastAr);
                     DataRow[] rs = dt.Select(strSkilyrði);
                     int iAfhending = 0;
                     int iYfirskjalaflokkur = 0;
@@ -523,7 +521,7 @@ namespace ClassLibrary
             //
             //Sjálfvirk strengjasmíð fyrir ár sem notandi velur
             //
-            string strBreyta = "SELECT count(*) as fjoldi, upplýsingastig, year(dags_skráð) as ar, (select count(*) from skráningar) as fjoldiAlls " +
+            string strSQL = "SELECT count(*) as fjoldi, upplýsingastig, year(dags_skráð) as ar, (select count(*) from skráningar) as fjoldiAlls " +
                 "FROM `skráningar` s where ";
             string[] strSkipting = strArtal.Split(',');
             int iTeljari = 0;
@@ -538,16 +536,16 @@ namespace ClassLibrary
                     {
                         if (strSkipting.Length == 2)
                         {
-                            strBreyta += string.Format(" year(dags_skráð) = {0}", strNafn);
+                            strSQL += string.Format(" year(dags_skráð) = {0}", strNafn);
                         }
                         else
                         {
-                            strBreyta += string.Format(" (year(dags_skráð) = {0}", strNafn);
+                            strSQL += string.Format(" (year(dags_skráð) = {0}", strNafn);
                         }
                     }
                     else
                     {
-                        strBreyta += string.Format(" or year(dags_skráð) = {0}", strNafn);
+                        strSQL += string.Format(" or year(dags_skráð) = {0}", strNafn);
                     }
                     lParametrar.Add(new MySqlParameter(strNafn, strArtalFyrir.Trim()));
                     iTeljari++;
@@ -555,11 +553,11 @@ namespace ClassLibrary
             }
             if (strSkipting.Length != 2)
             {
-                strBreyta += ")";
+                strSQL += ")";
             }
-            strBreyta += " group by year(dags_skráð), upplýsingastig order by year(dags_skráð) desc;";
+            strSQL += " group by year(dags_skráð), upplýsingastig order by year(dags_skráð) desc;";
 
-            DataSet ds = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strBreyta, lParametrar.ToArray());
+            DataSet ds = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, lParametrar.ToArray());
             DataTable dt = new DataTable();
             dt = ds.Tables[0];
             string strLast = string.Empty;
@@ -669,10 +667,10 @@ namespace ClassLibrary
             dc9.DataType = System.Type.GetType("System.Int32");
             dtUpplýsingar.Columns.Add(dc9);
 
-            string strBreyta = "SELECT count(*) as fjoldi, upplýsingastig, substring(auðkenni,12,4) as ar, (select count(*) from skráningar) as fjoldiAlls " +
+            string strSQL = "SELECT count(*) as fjoldi, upplýsingastig, substring(auðkenni,12,4) as ar, (select count(*) from skráningar) as fjoldiAlls " +
                 "FROM `skráningar` s where substring(auðkenni,12,4) between @fraAr and @tilAr group by substring(auðkenni,12,4), upplýsingastig order by substring(auðkenni,12,4) desc;";
 
-            DataSet ds = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strBreyta, new MySqlParameter("@fraAr", strFraAr), new MySqlParameter("@tilAr", strTilAr));
+            DataSet ds = MySqlHelper.ExecuteDataset(cTenging.sækjaTengiStreng(), strSQL, new MySqlParameter("@fraAr", strFraAr), new MySqlParameter("@tilAr", strTilAr));
             DataTable dt = new DataTable();
             dt = ds.Tables[0];
             string strLast = string.Empty;
