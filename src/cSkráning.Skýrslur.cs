@@ -49,17 +49,17 @@ namespace ClassLibrary
                 dtSkraning.Columns.Add(FjoldiAlls);
 
                 string strSql = "SELECT count(*) as fjoldi, upplýsingastig, substring(auðkenni,12,4) as ar, (select count(*) from skráningar) as fjoldiAlls FROM `skráningar` s where ";
-                string[] artalFirra = strArtal.Split(',');
+                string[] aArtöl = strArtal.Split(',');
                 int iArtalID = 0;
-                foreach (string strSarArtal in artalFirra)
+                foreach (string strEittArtal in aArtöl)
                 {
-                    if (strSarArtal != " ")
+                    if (strEittArtal != " ")
                     {
-                        int iSarInt = Convert.ToInt32(strSarArtal);
-                        string strArtalInteger = iSarInt.ToString("0000");
+                        int iArtal = Convert.ToInt32(strEittArtal);
+                        string strArtalInteger = iArtal.ToString("0000");
                         if (iArtalID == 0)
                         {
-                            if (artalFirra.Length == 2)
+                            if (aArtöl.Length == 2)
                             {
                                 strSql += string.Format(" substring(auðkenni,12,4) = '{0}'", strArtalInteger.Trim());
                             }
@@ -75,7 +75,7 @@ namespace ClassLibrary
                         iArtalID++;
                     }
                 }
-                if (artalFirra.Length != 2)
+                if (aArtöl.Length != 2)
                 {
                     strSql += ")";
                 }
@@ -87,12 +87,12 @@ namespace ClassLibrary
                 dtnew = ds.Tables[0];
 
                 string nýttÁr = string.Empty;
-                foreach (DataRow drFjolli in dtnew.Rows)
+                foreach (DataRow drFjoldi in dtnew.Rows)
                 {
-                    if (nýttÁr != drFjolli["ar"].ToString())
+                    if (nýttÁr != drFjoldi["ar"].ToString())
                     {
                         DataRow dr = dtSkraning.NewRow();
-                        nýttÁr = drFjolli["ar"].ToString();
+                        nýttÁr = drFjoldi["ar"].ToString();
                         string strFilter = "ar = " + nýttÁr;
                         DataRow[] fjoldiRows = dtnew.Select(strFilter);
                         int iAfhending = 0;
@@ -128,8 +128,8 @@ namespace ClassLibrary
                                 iSkjal = Convert.ToInt32(drtest["fjoldi"]);
                             }
                         }
-                        dr["ar"] = drFjolli["ar"];
-                        dr["fjoldiAlls"] = drFjolli["fjoldiAlls"];
+                        dr["ar"] = drFjoldi["ar"];
+                        dr["fjoldiAlls"] = drFjoldi["fjoldiAlls"];
                         dr["Afhending"] = iAfhending;
                         dr["Yfirskjalaflokkur"] = iYfirskjalaflokkur;
                         dr["Skjalaflokkur"] = iSkjalaflokkur;
@@ -246,7 +246,6 @@ namespace ClassLibrary
         {
             if (strID != string.Empty)
             {
-                DataTable dtNotandi = new DataTable();
                 string strSql;
 
                 strSql = "Delete FROM afritun_xml  where id = @id;";
