@@ -3,7 +3,7 @@ using Xunit;
 namespace ClassLibrary.Tests
 {
     /// <summary>
-    /// Verk 7 og 8: afhending flutt til annarrar vörslustofnunar og annars skjalamyndara
+    /// Afhending flutt til annarrar vörslustofnunar og annars skjalamyndara
     /// </summary>
     public class FlutningurTests : Gögn
     {

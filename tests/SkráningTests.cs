@@ -4,7 +4,7 @@ using Xunit;
 namespace ClassLibrary.Tests
 {
     /// <summary>
-    /// Verk 1-6 og 9-15 hjá cSkráning á sýnigögnunum (db/demo.sql)
+    /// Próf cSkráning á sýnigögnunum (db/demo.sql)
     /// </summary>
     public class SkráningTests : Gögn
     {

@@ -5,7 +5,7 @@ using Xunit;
 namespace ClassLibrary.Tests
 {
     /// <summary>
-    /// Verk 16-19 hjá cVörslustofnun á sýnigögnunum (db/demo.sql)
+    /// Próf cVörslustofnun á sýnigögnunum (db/demo.sql)
     /// </summary>
     public class VörslustofnunTests : Gögn
     {
